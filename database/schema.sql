@@ -1,0 +1,1 @@
+-- Scan results database: the tables and columns that the console's SQL reads.
