@@ -1,0 +1,95 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GfiAppFramework.UI
+{
+    /// <summary>
+    /// Base of every page: a navigation column on the left (its panels dock to the top under a
+    /// place holder), a splitter, and the page content filling the rest.
+    /// </summary>
+    public class PageControl : UserControl
+    {
+        protected Panel navigationControl;
+        protected Panel panelPlaceHolder;
+        protected Splitter splitter;
+        protected Panel panelPageContent;
+        protected bool isActive;
+
+        public PageControl()
+        {
+            navigationControl = new Panel();
+            panelPlaceHolder = new Panel();
+            splitter = new Splitter();
+            panelPageContent = new Panel();
+            SuspendLayout();
+            panelPlaceHolder.Dock = DockStyle.Top;
+            panelPlaceHolder.Height = 8;
+            panelPlaceHolder.Name = "panelPlaceHolder";
+            navigationControl.Dock = DockStyle.Left;
+            navigationControl.Width = 200;
+            navigationControl.AutoScroll = true;
+            navigationControl.Name = "navigationControl";
+            navigationControl.Controls.Add(panelPlaceHolder);
+            splitter.Dock = DockStyle.Left;
+            splitter.Width = 3;
+            splitter.Name = "splitter";
+            panelPageContent.Dock = DockStyle.Fill;
+            panelPageContent.Name = "panelPageContent";
+            // Added content first so that the navigation column docks first, then the splitter.
+            Controls.Add(panelPageContent);
+            Controls.Add(splitter);
+            Controls.Add(navigationControl);
+            ResumeLayout(false);
+        }
+
+        public string ID { get; set; }
+
+        public string Caption { get; set; }
+
+        public Icon Icon { get; set; }
+
+        public IFramework Framework { get; set; }
+
+        /// <summary>Width of the navigation column.</summary>
+        public int SplitterPosition
+        {
+            get { return navigationControl.Width; }
+            set { navigationControl.Width = value; }
+        }
+
+        /// <summary>Called by the host when the page becomes the visible one.</summary>
+        public virtual void OnSelect()
+        {
+            isActive = true;
+        }
+
+        /// <summary>Called by the host when the page stops being the visible one.</summary>
+        public virtual void OnLeave()
+        {
+            isActive = false;
+        }
+
+        /// <summary>Receives a request sent to this page through the framework.</summary>
+        public virtual object OnRequest(string senderId, string method, params object[] list)
+        {
+            return null;
+        }
+
+        /// <summary>Hands this page's navigation panels to a host column, or takes them back.</summary>
+        internal Panel NavigationColumn
+        {
+            get { return navigationControl; }
+        }
+
+        internal Panel PlaceHolder
+        {
+            get { return panelPlaceHolder; }
+        }
+
+        internal Splitter PageSplitter
+        {
+            get { return splitter; }
+        }
+    }
+}
