@@ -353,7 +353,7 @@ namespace CRMIMODULELib
 			if (!File.Exists(file))
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
-				string schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "database/schema.sql");
+				string schema = Path.Combine(EngineStore.Home, "database/schema.sql");
 				using (SqliteConnection con = new SqliteConnection(connection))
 				using (SqliteCommand cmd = con.CreateCommand())
 				{

@@ -9,7 +9,9 @@ namespace CRMIMODULELib
 {
 	public class EngineStore
 	{
-		static string dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+		/// <summary>The folder of the running assemblies (the test runner's own folder is elsewhere).</summary>
+		public static readonly string Home = Path.GetDirectoryName(typeof(EngineStore).Assembly.Location);
+		static string dataDir = Path.Combine(Home, "Data");
 		static string statePath, databasePath;
 		static readonly Dictionary<string, EngineStore> stores = new Dictionary<string, EngineStore>();
 
