@@ -9,19 +9,19 @@ using NorveRio;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Xml;
-using LandetroAppFramework;
-using LandetroAppFramework.UI;
+using GfiAppFramework;
+using GfiAppFramework.UI;
 
 namespace ExecutiveReportsUI
 {
     [PageAttribute]
 	/// <summary>Summary description for MainForm.</summary>
-	public class MainForm : LandetroAppFramework.UI.PageControl
+	public class MainForm : GfiAppFramework.UI.PageControl
 	{
         #region ============================== CONSTANTS =================================================================
 
-        private const string IDS_Teplate_Loading_RelativePath = @"Templates\template_loadingreport.xml"; //template file of the temporary page
-        private const string IDS_Teplate_StartPage_RelativePath = @"Templates\template_executivereports_startpage.xml"; //template file of the temporary page
+        private const string IDS_Teplate_Loading_RelativePath = @"Templates/template_loadingreport.xml"; //template file of the temporary page
+        private const string IDS_Teplate_StartPage_RelativePath = @"Templates/template_executivereports_startpage.xml"; //template file of the temporary page
         
         private const string IDS_Request_Method_OnShow = @"OnShow";
         private const string IDS_AnalizeUI_ModuleID = @"idAnalyzeUI";
@@ -42,10 +42,10 @@ namespace ExecutiveReportsUI
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ImageList imageList;
 		private CommonUtils.HeaderPanel.HeaderPanel headerPanel1;
-        private LandetroAppFramework.UI.ActionsNavigationPanel actnavCommonTasks;
-        private LandetroAppFramework.UI.ActionLinkLabel actionLinkLabelLaunchReportPack;
-        private LandetroAppFramework.UI.ActionLinkLabel actionLinkLabelSaveReport;
-        private LandetroAppFramework.UI.ActionLinkLabel actionLinkLabelPrintReport;
+        private GfiAppFramework.UI.ActionsNavigationPanel actnavCommonTasks;
+        private GfiAppFramework.UI.ActionLinkLabel actionLinkLabelLaunchReportPack;
+        private GfiAppFramework.UI.ActionLinkLabel actionLinkLabelSaveReport;
+        private GfiAppFramework.UI.ActionLinkLabel actionLinkLabelPrintReport;
         private WebBrowser webBrowserControl;
         private System.ComponentModel.BackgroundWorker backgroundWorkerGenerateReport;
         /// <summary>
@@ -101,10 +101,10 @@ namespace ExecutiveReportsUI
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.headerPanel1 = new CommonUtils.HeaderPanel.HeaderPanel();
-            this.actnavCommonTasks = new LandetroAppFramework.UI.ActionsNavigationPanel();
-            this.actionLinkLabelSaveReport = new LandetroAppFramework.UI.ActionLinkLabel();
-            this.actionLinkLabelPrintReport = new LandetroAppFramework.UI.ActionLinkLabel();
-            this.actionLinkLabelLaunchReportPack = new LandetroAppFramework.UI.ActionLinkLabel();
+            this.actnavCommonTasks = new GfiAppFramework.UI.ActionsNavigationPanel();
+            this.actionLinkLabelSaveReport = new GfiAppFramework.UI.ActionLinkLabel();
+            this.actionLinkLabelPrintReport = new GfiAppFramework.UI.ActionLinkLabel();
+            this.actionLinkLabelLaunchReportPack = new GfiAppFramework.UI.ActionLinkLabel();
             this.webBrowserControl = new System.Windows.Forms.WebBrowser();
             this.backgroundWorkerGenerateReport = new System.ComponentModel.BackgroundWorker();
             this.navigationControl.SuspendLayout();
@@ -389,7 +389,7 @@ namespace ExecutiveReportsUI
             string templateFileLocation = "";
             // Example: if the data dir is C:\Data, this gives
             // C:\Data\Templates\template_executivereports_startpage.xml.
-            templateFileLocation = string.Format("{0}\\{1}", GetDataDir.Get(), IDS_Teplate_StartPage_RelativePath);
+            templateFileLocation = string.Format("{0}/{1}", GetDataDir.Get(), IDS_Teplate_StartPage_RelativePath);
             NavigateToUrl(templateFileLocation);
 
             //Callback for Future Thread Result
@@ -516,7 +516,7 @@ namespace ExecutiveReportsUI
             try
             {
                 string templateFileLocation = "";
-                templateFileLocation = string.Format("{0}\\{1}", GetDataDir.Get(), IDS_Teplate_Loading_RelativePath);
+                templateFileLocation = string.Format("{0}/{1}", GetDataDir.Get(), IDS_Teplate_Loading_RelativePath);
                 // The loading template is shown first, and this also disables Print and Save while
                 // the worker runs.
                 NavigateToUrl(templateFileLocation);

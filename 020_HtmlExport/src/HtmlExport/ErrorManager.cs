@@ -34,7 +34,7 @@ namespace HtmlExport
 				initialized = true;
 			}
 			
-			NorveRio.LANDETROLog.LogInfo(infoText);					
+			NorveRio.LANDETROLog.LogInfo("{0}", infoText);					
 		}
 
 		public static void  LogInfo(string format, params object[] args)

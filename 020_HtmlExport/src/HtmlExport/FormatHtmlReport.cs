@@ -33,7 +33,7 @@ namespace HtmlExport
             LoadBrandingString(23, p_sBuilder, 1024);
             p_sBuilder.Append("Config");
             RegistryKey rk = Registry.LocalMachine.OpenSubKey(p_sBuilder.ToString());
-			return rk.GetValue("DataDir") + @"\Templates\reportpack.css";
+			return rk.GetValue("DataDir") + @"/Templates/reportpack.css";
 		}
 
         [DllImport("apistrings.dll")]

@@ -109,7 +109,7 @@ namespace HtmlExport
 				string reportFileName = reportGenarator.GetReportFileName(reportId);
 
 				//makind the temporary directory (in the current user space)
-				string tmpDirName = Path.GetTempPath() + "dfrtorpt" + Guid.NewGuid() + @"\";
+				string tmpDirName = Path.GetTempPath() + "dfrtorpt" + Guid.NewGuid() + "/";
 				// A fresh GUID per run keeps concurrent runs in separate temp folders.
 				Directory.CreateDirectory(tmpDirName);
 
@@ -125,7 +125,7 @@ namespace HtmlExport
 				}
 				// A separator is always appended. A path that already ends in "\" gets a doubled
 				// one, which Windows path handling accepts.
-				outputDir = outputDir + @"\";
+				outputDir = outputDir + "/";
 
 				DecryptManager decryptMan;
 
@@ -234,7 +234,7 @@ namespace HtmlExport
 					DiskFileDestinationOptions diskOpts = new DiskFileDestinationOptions();
 					HTMLFormatOptions htmlFormatOpt = new HTMLFormatOptions();
 					htmlFormatOpt.HTMLBaseFolderName = outputDir;
-					htmlFormatOpt.HTMLFileName = reportId + ".html";
+					htmlFormatOpt.HTMLFileName = reportId + ".htm";
 					htmlFormatOpt.UsePageRange = false;
 					htmlFormatOpt.HTMLEnableSeparatedPages = false;
 					htmlFormatOpt.HTMLHasPageNavigator = false;
@@ -248,7 +248,7 @@ namespace HtmlExport
 
 					// Points at the file the export wrote, expected at
 					// outputDir\reportId\reportId.htm.
-					FormatHtmlReport htmlFormat = new FormatHtmlReport(outputDir + reportId + @"\" +  reportId +".htm");
+					FormatHtmlReport htmlFormat = new FormatHtmlReport(outputDir + reportId + "/" +  reportId +".htm");
 					
 					string sScanDate = "";
 					string sScanTarget = "";

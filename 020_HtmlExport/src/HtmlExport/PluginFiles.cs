@@ -93,11 +93,11 @@ namespace HtmlExport
             {
                 // The registry Path must end with a backslash, because the file names are appended
                 // without one.
-                pluginConfigFile = rptDir + @"Data\pluginConfig.xml";
-                pluginQueriesFile = rptDir + @"Data\pluginQueries.xml";
-                pluginDataFile = rptDir + @"Data\pluginData.xml";
-                pluginStringsFile = rptDir + @"Data\pluginStrings.xml";
-                reportsDirectory = rptDir + "Reports" + @"\";
+                pluginConfigFile = rptDir + @"Data/pluginConfig.xml";
+                pluginQueriesFile = rptDir + @"Data/pluginQueries.xml";
+                pluginDataFile = rptDir + @"Data/pluginData.xml";
+                pluginStringsFile = rptDir + @"Data/pluginStrings.xml";
+                reportsDirectory = rptDir + "Reports" + @"/";
             }
         }
     }

@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using NorveRio;
+
+namespace ExecutiveReportsUI
+{
+    /// <summary>
+    /// Generates one executive report: runs the report exporter (HtmlExport.exe, beside the data folder)
+    /// for the scan session into a new %TEMP%\Rpexportop* folder and returns the path of the report.
+    /// </summary>
+    public class GenerateReportThread
+    {
+        private MainForm owner;
+
+        public GenerateReportThread(MainForm owner)
+        {
+            this.owner = owner;
+        }
+
+        public int ScanSessionID { get; set; }
+
+        public string ReportID { get; set; }
+
+        public string DataDir { get; set; }
+
+        /// <summary>
+        /// Runs the exporter and waits for it. It writes outputDir/ReportID/ReportID.htm.
+        /// </summary>
+        public string ThreadStart()
+        {
+            string outputDir = Path.Combine(Path.GetTempPath(), "Rpexportop" + Guid.NewGuid().ToString("N"));
+
+            Process exporter = new Process();
+            exporter.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(DataDir), "HtmlExport.exe");
+            exporter.StartInfo.Arguments = string.Format("/reportId:{0} /session:{1} \"/outputDir:{2}\"", ReportID, ScanSessionID, outputDir);
+            exporter.StartInfo.UseShellExecute = false;
+            exporter.StartInfo.CreateNoWindow = true;
+            LANDETROLog.LogInfo("Exporting {0} for session {1}.", ReportID, ScanSessionID);
+            exporter.Start();
+            exporter.WaitForExit();
+
+            return Path.Combine(Path.Combine(outputDir, ReportID), ReportID + ".htm");
+        }
+    }
+}
