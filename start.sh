@@ -5,5 +5,8 @@ set -eu
 cd "$(dirname "$0")"
 [ -f build/ManagementConsole.exe ] || dotnet build ManagementConsole.sln -nologo -v:q
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/build/registry}"
+# The product's data folder, as its installer records it (read by the report exporter for the reports' stylesheet).
+cfg="$MONO_REGISTRY_PATH/LocalMachine/config"
+[ -f "$cfg/values.xml" ] || { mkdir -p "$cfg"; printf '<values>\n<value name="DataDir"\ntype="string">%s</value>\n</values>\n' "$PWD/build/Data" > "$cfg/values.xml"; }
 if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a -s "-screen 0 1280x1024x24" mono build/ManagementConsole.exe "$@"
 else exec mono build/ManagementConsole.exe "$@"; fi

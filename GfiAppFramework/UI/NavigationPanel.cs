@@ -163,8 +163,8 @@ namespace GfiAppFramework.UI
             linksPanel = new Panel();
             linksPanel.Dock = DockStyle.Fill;
             linksPanel.Layout += new LayoutEventHandler(linksPanel_Layout);
-            Controls.Add(linksPanel);
             actionsList = new ActionLinkCollection(linksPanel);
+            Controls.Add(linksPanel);
         }
 
         public ActionLinkCollection ActionsList
