@@ -165,13 +165,13 @@ namespace CRMIMODULELib
 
 		public void DeleteApplicationByValues(string name, string version, string publisher, string profile)
 		{
-			foreach (string r in Rows(name, version, publisher, profile ?? ""))
+			foreach (string r in Rows(name ?? "", version ?? "", publisher ?? "", profile ?? ""))
 				store.Remove(K("Application", r));
 		}
 
 		public int ExistsApplication(string profile, string name, string version, string publisher, int reserved)
 		{
-			return Rows(name, version, publisher, profile ?? "").Count > 0 ? 1 : 0;
+			return Rows(name ?? "", version ?? "", publisher ?? "", profile ?? "").Count > 0 ? 1 : 0;
 		}
 	}
 	public class ApplicationsConfigClass : ApplicationsConfig { }

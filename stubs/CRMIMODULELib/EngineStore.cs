@@ -72,8 +72,8 @@ namespace CRMIMODULELib
 					if (doc.DocumentElement == null)
 						doc.AppendChild(doc.CreateElement("engine"));
 					foreach (XmlNode n in doc.DocumentElement.ChildNodes)
-						if (n is XmlElement && n.Name == "v")
-							index[((XmlElement)n).GetAttribute("k")] = (XmlElement)n;
+						if (n is XmlElement && n.Name == "key")
+							index[((XmlElement)n).GetAttribute("name")] = (XmlElement)n;
 					stamp = t;
 				}
 				return doc.DocumentElement;
@@ -93,7 +93,7 @@ namespace CRMIMODULELib
 			lock (this)
 			{
 				XmlElement root = Root, e;
-				return index.TryGetValue(key, out e) ? e.InnerText : null;
+				return index.TryGetValue(key, out e) ? e.GetAttribute("value") : null;
 			}
 		}
 
@@ -114,12 +114,12 @@ namespace CRMIMODULELib
 				{
 					if (!index.TryGetValue(key, out e))
 					{
-						e = doc.CreateElement("v");
-						e.SetAttribute("k", key);
+						e = doc.CreateElement("key");
+						e.SetAttribute("name", key);
 						root.AppendChild(e);
 						index[key] = e;
 					}
-					e.InnerText = value;
+					e.SetAttribute("value", value);
 				}
 				Save();
 			}
@@ -145,11 +145,13 @@ namespace CRMIMODULELib
 
 		List<string> Keys(string prefix)
 		{
-			XmlElement root = Root;
 			List<string> keys = new List<string>();
-			foreach (string k in index.Keys)
+			foreach (XmlNode n in Root.ChildNodes)
+			{
+				string k = n is XmlElement ? ((XmlElement)n).GetAttribute("name") : "";
 				if (k.StartsWith(prefix + "|", StringComparison.Ordinal))
 					keys.Add(k);
+			}
 			return keys;
 		}
 
