@@ -128,7 +128,7 @@ namespace CommonUtils.Wizard
 				ActivatePage(pages[0]);
 		}
 
-		/// <summary>Shows the page, hides the others and sets the buttons for its place.</summary>
+		/// <summary>Shows the page, hides the others and sets Back and the Next/Finish text for its place.</summary>
 		public void ActivatePage(WizardPage page)
 		{
 			activePage = page;
@@ -141,7 +141,6 @@ namespace CommonUtils.Wizard
 			page.BringToFront();
 			int index = pages.IndexOf(page);
 			btnBack.Enabled = index > 0;
-			btnNext.Enabled = true;
 			btnNext.Text = (page.IsFinishPage || index == pages.Count - 1) ? "&Finish" : "&Next >";
 			page.Focus();
 		}
@@ -151,6 +150,8 @@ namespace CommonUtils.Wizard
 			int index = pages.IndexOf(activePage);
 			bool last = activePage.IsFinishPage || index == pages.Count - 1;
 			PageEventArgs e = new PageEventArgs(last ? null : pages[index + 1]);
+			// Next is enabled again on leaving a page; a handler may disable it for the next page.
+			btnNext.Enabled = true;
 			activePage.OnCloseFromNext(e);
 			if (e.Page == activePage)
 				return;
@@ -174,6 +175,7 @@ namespace CommonUtils.Wizard
 			if (index <= 0)
 				return;
 			PageEventArgs e = new PageEventArgs(pages[index - 1]);
+			btnNext.Enabled = true;
 			activePage.OnCloseFromBack(e);
 			if (e.Page != null && e.Page != activePage)
 				ActivatePage(e.Page);

@@ -330,7 +330,7 @@ namespace configieui
             LANDETROLog.LogInfo("ImportScheduleScans>>");
             try
             {
-                if (!File.Exists(strXMLPath + "\\toolcfg_schedulescan.xml"))
+                if (!File.Exists(strXMLPath + "/toolcfg_schedulescan.xml"))
                 {
                     LANDETROLog.LogInfo("ImportScheduleScans file not found:" + strXMLPath + "\\toolcfg_schedulescan.xml");
                     return false;
@@ -342,7 +342,7 @@ namespace configieui
                     ScheduleScanConfig confDB = new ScheduleScanConfigClass();
                     ScheduleScanConfig confFile = new ScheduleScanConfigClass();
 
-                    confFile.UseAlternateStorage(strXMLPath + "\\toolcfg_schedulescan.xml");
+                    confFile.UseAlternateStorage(strXMLPath + "/toolcfg_schedulescan.xml");
 
                     String strOut = "";
                     UInt32 nTag = 0;
@@ -375,7 +375,7 @@ namespace configieui
                                 confFile.GetRecurrenceType(nTag, out nDayOfMonthMask);
                                 // Credentials come from lnss.dta beside the XML, not from the
                                 // strDtaFile argument.
-                                AddScheduleScan(confDB, confFile, nDayOfMonthMask, nTag, nTag, strDateTime, strName, strXMLPath + "\\lnss.dta");
+                                AddScheduleScan(confDB, confFile, nDayOfMonthMask, nTag, nTag, strDateTime, strName, strXMLPath + "/lnss.dta");
                             }
                         }
                     }
@@ -391,7 +391,7 @@ namespace configieui
                                 confFile.GetDataValue(nTag, "Next_scan", "date", out strDateTime);
                                 confFile.GetComputerValue(nTag, "name", ref strName);
                                 confFile.GetRecurrenceType(nTag, out nDayOfMonthMask);
-                                AddScheduleScan(confDB, confFile, nDayOfMonthMask, nTag, nTag, strDateTime, strName, strXMLPath + "\\lnss.dta");
+                                AddScheduleScan(confDB, confFile, nDayOfMonthMask, nTag, nTag, strDateTime, strName, strXMLPath + "/lnss.dta");
                             }
                         }
                     }
@@ -558,33 +558,33 @@ namespace configieui
                 {
                     this.SetImportProgress(bSilent, 0, Properties.Resources.ImportingScanningProfiles);
                     // exported.xml wins when both profile files exist.
-                    if (File.Exists(strSourceFolder + "\\exported.xml"))
+                    if (File.Exists(strSourceFolder + "/exported.xml"))
                     {
-                        if (ImportScanningProfiles(strSourceFolder + "\\exported.xml", task, bSilent))
-                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfiles);
+                        if (ImportScanningProfiles(strSourceFolder + "/exported.xml", task, bSilent))
+                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfiles);
                         else
-                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfilesFaild);
+                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfilesFaild);
                     }
-                    else if (File.Exists(strSourceFolder + "\\operationsprofiles.xml"))
+                    else if (File.Exists(strSourceFolder + "/operationsprofiles.xml"))
                     {
-                        if (ImportScanningProfiles(strSourceFolder + "\\operationsprofiles.xml", task, bSilent))
-                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfiles);
+                        if (ImportScanningProfiles(strSourceFolder + "/operationsprofiles.xml", task, bSilent))
+                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfiles);
                         else
-                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfilesFaild);
+                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfilesFaild);
                     }
                 }
 
                 //Import vulnerabilities
                 if (parentNodeVulnerabilitiesProfiles != null && TreeNodeChecked(parentNodeVulnerabilitiesProfiles))
                 {
-                    this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportingVulnerabilities);
-                    if (File.Exists(strSourceFolder + "\\exported.xml"))
+                    this.SetImportProgress(bSilent, 20, Properties.Resources.ImportingVulnerabilities);
+                    if (File.Exists(strSourceFolder + "/exported.xml"))
                     {
-                        ImportVulnerabilities(strSourceFolder + "\\exported.xml", task, bSilent);
+                        ImportVulnerabilities(strSourceFolder + "/exported.xml", task, bSilent);
                     }
-                    else if (File.Exists(strSourceFolder + "\\operationsprofiles.xml"))
+                    else if (File.Exists(strSourceFolder + "/operationsprofiles.xml"))
                     {
-                        ImportVulnerabilities(strSourceFolder + "\\operationsprofiles.xml", task, bSilent);
+                        ImportVulnerabilities(strSourceFolder + "/operationsprofiles.xml", task, bSilent);
                     }
                     this.SetImportProgress(bSilent, 30, Properties.Resources.ImportedVulnerabilities);
                 }
@@ -593,13 +593,13 @@ namespace configieui
                 if (parentNodePortsProfiles != null && TreeNodeChecked(parentNodePortsProfiles))
                 {
                     this.SetImportProgress(bSilent, 30, Properties.Resources.ImportingPorts);
-                    if (File.Exists(strSourceFolder + "\\exported.xml"))
+                    if (File.Exists(strSourceFolder + "/exported.xml"))
                     {
-                        ImportPorts(strSourceFolder + "\\exported.xml", task, bSilent);
+                        ImportPorts(strSourceFolder + "/exported.xml", task, bSilent);
                     }
-                    else if (File.Exists(strSourceFolder + "\\operationsprofiles.xml"))
+                    else if (File.Exists(strSourceFolder + "/operationsprofiles.xml"))
                     {
-                        ImportPorts(strSourceFolder + "\\operationsprofiles.xml", task, bSilent);
+                        ImportPorts(strSourceFolder + "/operationsprofiles.xml", task, bSilent);
                     }
                     this.SetImportProgress(bSilent, 40, Properties.Resources.ImportedPorts);
                 }
@@ -608,7 +608,7 @@ namespace configieui
                 if (parentNodeFilteringReports != null && TreeNodeChecked(parentNodeFilteringReports))
                 {
                     this.SetImportProgress(bSilent, 40, Properties.Resources.ImportingFilteringReports);
-                    ImportFilteringReports(strSourceFolder + "\\toolcfg_filters.xml", task, bSilent);
+                    ImportFilteringReports(strSourceFolder + "/toolcfg_filters.xml", task, bSilent);
                     this.SetImportProgress(bSilent, 50, Properties.Resources.ImportedFilteringReports);
                 }
 
@@ -616,7 +616,7 @@ namespace configieui
                 if (parentNodeComputerProfiles != null && TreeNodeChecked(parentNodeComputerProfiles))
                 {
                     this.SetImportProgress(bSilent, 50, Properties.Resources.ImportingComputerProfiles);
-                    ImportComputerProfiles(strSourceFolder + "\\toolcfg_computer_profiles.xml", strSourceFolder + "\\lnss.dta", task, bSilent);
+                    ImportComputerProfiles(strSourceFolder + "/toolcfg_computer_profiles.xml", strSourceFolder + "/lnss.dta", task, bSilent);
                     this.SetImportProgress(bSilent, 60, Properties.Resources.ImportedComputerProfiles);
                 }
 
@@ -634,14 +634,14 @@ namespace configieui
                 if (nodeApplicationAutoUninstallSetings != null && nodeApplicationAutoUninstallSetings.Checked == true)
                 {
                     this.SetImportProgress(bSilent, 70, Properties.Resources.ImportingApplicationsAutoUninstall);
-                    ImportApplicationAutoUninstall(strSourceFolder + "\\toolcfg_autoremediation.xml");
+                    ImportApplicationAutoUninstall(strSourceFolder + "/toolcfg_autoremediation.xml");
                     this.SetImportProgress(bSilent, 72, Properties.Resources.ImportedApplicationsAutoUninstall);
                 }
                 //Import PatchesAutoUninstall
                 if (nodePatchAutoUninstallSetings != null && nodePatchAutoUninstallSetings.Checked == true)
                 {
                     this.SetImportProgress(bSilent, 72, Properties.Resources.ImportingPatchesAutoUninstall);
-                    ImportPatchesAutoUninstall( strSourceFolder + "\\toolcfg_autoremediation.xml");
+                    ImportPatchesAutoUninstall( strSourceFolder + "/toolcfg_autoremediation.xml");
                     this.SetImportProgress(bSilent, 75, Properties.Resources.ImportedPatchesAutoUninstall);
                 }
 
@@ -649,7 +649,7 @@ namespace configieui
                 if (nodeDatabaseBackend != null && nodeDatabaseBackend.Checked == true)
                 {
                     this.SetImportProgress(bSilent, 75, Properties.Resources.ImportingDatabaseBackend);
-                    if (ImportDBbackend(strSourceFolder + "\\toolcfg_database.xml", strSourceFolder + "\\lnss.dta", task, bSilent))
+                    if (ImportDBbackend(strSourceFolder + "/toolcfg_database.xml", strSourceFolder + "/lnss.dta", task, bSilent))
                         this.SetImportProgress(bSilent, 80, Properties.Resources.ImportedDatabaseBackend);
                     else
                         this.SetImportProgress(bSilent, 80, Properties.Resources.ImportedDatabaseBackendFaild);
@@ -661,7 +661,7 @@ namespace configieui
                     this.SetImportProgress(bSilent, 80, Properties.Resources.ImportingAlertingOptions);
                     // Alerting options are read from the schedule scan file together with
                     // lnss.dta.
-                    if (ImportAlertingOptions(strSourceFolder + "\\toolcfg_schedulescan.xml", strSourceFolder + "\\lnss.dta", task))
+                    if (ImportAlertingOptions(strSourceFolder + "/toolcfg_schedulescan.xml", strSourceFolder + "/lnss.dta", task))
                         this.SetImportProgress(bSilent, 85, Properties.Resources.ImportedAlertingOptions);
                     else
                         this.SetImportProgress(bSilent, 85, Properties.Resources.ImportedAlertingOptionsFaild);
@@ -671,7 +671,7 @@ namespace configieui
                 if (nodeScheduleScanOptions != null && nodeScheduleScanOptions.Checked == true)
                 {
                     this.SetImportProgress(bSilent, 85, Properties.Resources.ImportingScheduleScanOptions);
-                    ImportScheduleScanOptions(strSourceFolder + "\\toolcfg_schedulescan.xml");
+                    ImportScheduleScanOptions(strSourceFolder + "/toolcfg_schedulescan.xml");
                     this.SetImportProgress(bSilent, 87, Properties.Resources.ImportedScheduleScanOptions);
                 }
 
@@ -681,9 +681,9 @@ namespace configieui
                     this.SetImportProgress(bSilent, 87, Properties.Resources.ImportingPatchAutodownloadSettings);
                     // Task 0 reads the XML settings file; any other task reads the .mdb file.
                     if( task == 0 )
-                        ImportPatchAutoDownloadSettings(strSourceFolder + "\\PatchAutoDownloadSettings.xml", task, bSilent);
+                        ImportPatchAutoDownloadSettings(strSourceFolder + "/PatchAutoDownloadSettings.xml", task, bSilent);
                     else
-                        ImportPatchAutoDownloadSettings(strSourceFolder + "\\toolcfg_patchautodownload.mdb", task, bSilent);
+                        ImportPatchAutoDownloadSettings(strSourceFolder + "/toolcfg_patchautodownload.mdb", task, bSilent);
                     this.SetImportProgress(bSilent, 90, Properties.Resources.ImportedPatchAutodownloadSettings);
                 }
 
@@ -695,7 +695,7 @@ namespace configieui
                     {
                         this.SetImportProgress(bSilent, 90, Properties.Resources.ImportingPatchRepository);
                         ImportPatchRepository(strSourceFolder);
-                        this.SetImportProgress(bSilent, 95, Properties.Resources.ImportingPatchRepository);
+                        this.SetImportProgress(bSilent, 95, Properties.Resources.ImportedPatchRepository);
                     }
                 }
 
@@ -705,7 +705,7 @@ namespace configieui
                     this.SetImportProgress(bSilent, 95, Properties.Resources.ImportingInternalSettings);
                     // Internal files are copied into Data under the application folder. A failed
                     // copy returns false before the final progress report.
-                    if (!CopyInternalSettingsFiles(strSourceFolder, System.Windows.Forms.Application.StartupPath + "\\Data", 1))
+                    if (!CopyInternalSettingsFiles(strSourceFolder, System.Windows.Forms.Application.StartupPath + "/Data", 1))
                         return false;
                     this.SetImportProgress(bSilent, 100, Properties.Resources.ImportedInternalSettings);
                 }

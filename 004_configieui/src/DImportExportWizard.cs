@@ -459,7 +459,7 @@ namespace configieui
 			String strServiceName = "";
 			g_strBrandingLongName = LoadBrandingLSAPI.LoadBrandingString(4);
 			strServiceName = LoadBrandingLSAPI.LoadBrandingString(LS_Constants.c_nOptionsImageIndex);
-			serviceEngine = new ServiceController(strServiceName);
+			strEngineServiceName = strServiceName;
             confirmationCallback = new ConfirmationCallback(OnConfirmationCallback);
             setTreeNodeTag = new SetTreeNodeTag(OnSetTreeNodeTag);
 			// A non-empty default path means an import from another installation's folder: the

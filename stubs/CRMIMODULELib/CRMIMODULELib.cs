@@ -191,7 +191,7 @@ namespace CRMIMODULELib
 
 		public void AddApplication(string name, string version, string publisher, int status)
 		{
-			string key = name + "_" + version;
+			string key = name;
 			AddApplication(key);
 			store.Set(K("ApprovedApplication", key, "Version"), version);
 			store.Set(K("ApprovedApplication", key, "Publisher"), publisher);
@@ -232,7 +232,7 @@ namespace CRMIMODULELib
 			store.Set(K("Schedule", id, "Target"), target);
 		}
 
-		public void GetComputerValue(uint id, string key, ref string value) { value = store.Get(K("Schedule", id, "Value", key)) ?? value; }
+		public void GetComputerValue(uint id, string key, ref string value) { value = store.Get(K("Schedule", id, "Value", key)) ?? (key == "name" ? Target(id) : null) ?? ""; }
 		public void SetComputerValue(uint id, string key, string value) { store.Set(K("Schedule", id, "Value", key), value); }
 		public void GetDataValue(uint id, string element, string attribute, out string value) { value = store.Get(K("Schedule", id, "Data", element, attribute)) ?? ""; }
 		public void SetDataValue(uint id, string element, string attribute, string value) { store.Set(K("Schedule", id, "Data", element, attribute), value); }

@@ -174,6 +174,22 @@ namespace CRMIMODULELib
 			}
 		}
 
+		/// <summary>Copies the key and every key below it into another store (a configuration export or import).</summary>
+		public void CopyTo(EngineStore target, string prefix)
+		{
+			lock (this)
+			{
+				List<string> keys = Keys(prefix);
+				keys.Insert(0, prefix);
+				foreach (string k in keys)
+				{
+					string v = Get(k);
+					if (v != null)
+						target.Set(k, v);
+				}
+			}
+		}
+
 		/// <summary>Removes the key and every key below it.</summary>
 		public void Remove(string prefix)
 		{
