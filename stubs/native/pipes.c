@@ -94,9 +94,7 @@ int ConnectNamedPipe(intptr_t handle, void *overlapped)
 		errno = ERROR_PIPE_CONNECTED;
 		return 0;
 	}
-	do
-		p->client = accept(p->listener, NULL, NULL);
-	while (p->client < 0 && errno == EINTR);
+	p->client = accept(p->listener, NULL, NULL);
 	return p->client >= 0;
 }
 
@@ -106,9 +104,7 @@ int ReadFile(intptr_t handle, void *buffer, uint32_t size, uint32_t *read, void 
 	ssize_t n;
 	if (!p)
 		return 0;
-	do
-		n = recv(p->client, buffer, size, 0);
-	while (n < 0 && errno == EINTR);
+	n = recv(p->client, buffer, size, 0);
 	if (n <= 0) {
 		errno = ERROR_BROKEN_PIPE;
 		return 0;
@@ -192,9 +188,7 @@ int CallNamedPipe(const char *name, const void *in, uint32_t inSize, void *out, 
 	}
 	n = send(fd, in, inSize, MSG_NOSIGNAL);
 	if (n >= 0)
-		do
-			n = recv(fd, out, outSize, 0);
-		while (n < 0 && errno == EINTR);
+		n = recv(fd, out, outSize, 0);
 	close(fd);
 	if (n < 0) {
 		errno = ERROR_BROKEN_PIPE;
