@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using GfiAppFramework;
+using GfiAppFramework.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>A page that records what the host calls on it.</summary>
+    public class RecordingPage : CompositePageControl
+    {
+        public List<string> Calls = new List<string>();
+        public object[] LastArgs;
+
+        public RecordingPage()
+        {
+            ID = "idFromDesigner";
+        }
+
+        public override void OnSelect() { Calls.Add("select"); base.OnSelect(); }
+        public override void OnLeave() { Calls.Add("leave"); base.OnLeave(); }
+
+        public override object OnRequest(string senderId, string method, params object[] list)
+        {
+            Calls.Add(senderId + ":" + method);
+            LastArgs = list;
+            return list.Length;
+        }
+    }
+
+    public class ShellTests : IDisposable
+    {
+        ShellForm shell;
+
+        public ShellTests()
+        {
+            CRMIMODULELib.EngineStore.StatePath = Path.Combine(Path.GetTempPath(), "shelltests-" + Guid.NewGuid() + ".xml");
+        }
+
+        public void Dispose()
+        {
+            if (shell != null)
+                shell.Dispose();
+            File.Delete(CRMIMODULELib.EngineStore.StatePath);
+        }
+
+        ShellForm Recorder()
+        {
+            var table = new Dictionary<string, string> { { "a", "Tests.RecordingPage" }, { "b", "Tests.RecordingPage" } };
+            return shell = new ShellForm(Assembly.GetExecutingAssembly(), table, new[] { "a", "b" });
+        }
+
+        internal static T Find<T>(Control page, string name) where T : Control
+        {
+            return (T)page.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void SendRequestReachesTargetWithEmptyArgsForNull()
+        {
+            Recorder();
+            Assert.Equal(0, shell.SendRequest("a", "b", "Refresh", false, null));
+            var b = (RecordingPage)shell.GetPagePart("b");
+            Assert.Equal(new object[0], b.LastArgs);
+            Assert.Equal(0, shell.SendRequest("a", "b", "", false, false, (object[])null));
+            Assert.Equal(2, shell.SendRequest("a", "b", "x", false, false, "one", 2));
+            Assert.Equal(new[] { "a:Refresh", "a:", "a:x" }, b.Calls.ToArray());
+            // Not loaded and not to be loaded: no answer, no page.
+            Assert.Null(shell.SendRequest("b", "a", "x", false, false, null));
+            Assert.Null(shell.SendRequest("b", "idNotInThisRepo", "x", true, true, null));
+        }
+
+        [Fact]
+        public void SendRequestWithSelectShowsTheTargetSection()
+        {
+            Recorder();
+            shell.SendRequest("a", "b", "", true, null);
+            Assert.Same(shell.GetPagePart("b"), shell.CurrentPage);
+        }
+
+        [Fact]
+        public void ShellMakesEachPageOnceUnderItsOwnId()
+        {
+            Recorder();
+            PageControl a = shell.GetPagePart("a");
+            Assert.Equal("a", a.ID);
+            Assert.Same(shell, a.Framework);
+            Assert.Same(a, shell.GetPagePart("a"));
+            Assert.NotSame(a, shell.GetPagePart("b"));
+            Assert.Null(shell.GetPagePart("idNotInThisRepo"));
+        }
+
+        [Fact]
+        public void ActivePagePartLeavesTheOldPartAndSelectsTheNewOne()
+        {
+            Recorder();
+            var host = (RecordingPage)shell.GetPagePart("a");
+            var one = new RecordingPage();
+            var two = new RecordingPage();
+            host.ActivePagePart = one;
+            host.ActivePagePart = one;
+            host.ActivePagePart = two;
+            Assert.Equal(new[] { "select", "leave" }, one.Calls.ToArray());
+            Assert.Equal(new[] { "select" }, two.Calls.ToArray());
+            Assert.Same(two.Parent, host.Controls.Find("panelPageContent", false)[0]);
+            Assert.Null(one.Parent);
+            host.ActivePagePart = null;
+            Assert.Equal(new[] { "select", "leave" }, two.Calls.ToArray());
+        }
+
+    }
+}
