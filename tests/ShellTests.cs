@@ -59,6 +59,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ConsoleShowsConfigurationSectionWithItsTree()
+        {
+            shell = ManagementConsole.Program.CreateShell();
+            shell.Show();
+            shell.SelectSection("idConfiguration");
+            Application.DoEvents();
+
+            PageControl page = shell.CurrentPage;
+            Assert.IsType<cproxy.CompositeProxy>(page);
+            Assert.Equal("idConfiguration", page.ID);
+            var tree = Find<bralavio.TreeNavigationPanelEx>(page, "treeNavigationPanelEx1");
+            Assert.Equal("IDS_Configurations", tree.Title);
+            Assert.Equal(new[] { "idScanProfiles", "ScheduleScanUI", "ComputerProfilesUI", "idAppsInventory",
+                "idRemediationMsUpdates", "AlerterOptionsUI", "MaintenanceUI", "ProgramUpdatesUI" },
+                Array.ConvertAll(Nodes(tree), n => (string)n.Tag));
+            Assert.Equal("IDS_CompleteCombinationScans", tree.Nodes["idScanProfiles"].Nodes[0].Text);
+        }
+
+        static TreeNode[] Nodes(TreeNavigationPanel tree)
+        {
+            var nodes = new TreeNode[tree.Nodes.Count];
+            tree.Nodes.CopyTo(nodes, 0);
+            return nodes;
+        }
+
+        [Fact]
         public void SendRequestReachesTargetWithEmptyArgsForNull()
         {
             Recorder();
@@ -111,5 +137,16 @@ namespace Tests
             Assert.Equal(new[] { "select", "leave" }, two.Calls.ToArray());
         }
 
+        [Fact]
+        public void SelectingASectionClearsTheStatusBar()
+        {
+            shell = ManagementConsole.Program.CreateShell();
+            shell.Show();
+            shell.SetStatusBar("Scanning", 0, true);
+            Assert.Equal("Scanning", shell.StatusText);
+            shell.SelectSection("idRemediate");
+            Application.DoEvents();
+            Assert.Equal("", shell.StatusText);
+        }
     }
 }
