@@ -631,7 +631,7 @@ namespace scanprofproxy
 				"." + LsapiDotnet.BrandingLsapi.LoadBrandingString(9) + "_main";
 
 
-			if(!CallNamedPipe(str, rawBr, Marshal.SizeOf(br), rawBr, Marshal.SizeOf(ba), ref Unused, 100))
+			if(!CallNamedPipe(str, rawBr, Marshal.SizeOf(br), rawBa, Marshal.SizeOf(ba), ref Unused, 100))
 			{
 				int nLastError = Marshal.GetLastWin32Error();
 				str = "";

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using CommonUtils;
-using LandetroAppFramework.UI.ToolStrips;
+using GfiAppFramework.UI.ToolStrips;
 using Microsoft.Win32;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -50,7 +50,7 @@ namespace AutoUninstallValidation
         {
             try
             {
-                themeGradientColor = LandetroAppFramework.UI.ToolStrips.DisplayInformation.ColorTable.MenuStripBackground;
+                themeGradientColor = GfiAppFramework.UI.ToolStrips.DisplayInformation.ColorTable.MenuStripBackground;
                 // The header gradient uses themeGradientColor, so the header must be repainted for
                 // a theme change to show.
                 this.headerPage2.Refresh();

@@ -12,7 +12,7 @@ namespace RemediationDeployment
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Data;
-    using System.Data.OleDb;
+    using Mono.Data.Sqlite;
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
@@ -235,6 +235,7 @@ namespace RemediationDeployment
             {
                 NorveRio.GFILog.LogInfo("Initial db check", new object[0]);
                 int num = 0;
+                this.atLeastOneUnapproved = false;
                 // A fresh config object is created on every load, so option and approval changes
                 // saved elsewhere are read anew.
                 this.autoRMD = null;
@@ -285,14 +286,13 @@ namespace RemediationDeployment
                         this.lblLinkAutoApprove.Visible = false;
                         this.linkManualApprove.Visible = true;
                     }
-                    // The catalog is a Jet database file opened through OLE DB. A missing or
-                    // locked file throws on Open and is logged by the catch below, leaving the
-                    // list empty.
-                    string connectionString = string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Persist Security Info=False", dbFileName);
-                    OleDbConnection connection = new OleDbConnection(connectionString);
+                    // The catalog is an SQLite database file. A missing or locked file throws on
+                    // Open and is logged by the catch below, leaving the list empty.
+                    string connectionString = string.Format("Data Source={0};FailIfMissing=True", dbFileName);
+                    SqliteConnection connection = new SqliteConnection(connectionString);
                     connection.Open();
                     DataSet dataSet = new DataSet();
-                    new OleDbDataAdapter(str5, connection).Fill(dataSet);
+                    new SqliteDataAdapter(str5, connection).Fill(dataSet);
                     connection.Close();
                     DataTable table1 = dataSet.Tables[0];
                     // num drives both the enabled state of the controls and VirtualListSize, so it
@@ -416,7 +416,7 @@ namespace RemediationDeployment
             string str = "";
             try
             {
-                string path = Application.StartupPath + @"\Data\PatchManagement\";
+                string path = Application.StartupPath + "/Data/PatchManagement/";
                 SPLanguagesSupported supported = SPLanguagesSupported.Load(path + "splanguagessupported.xml");
                 int oSLanguage = this.GetOSLanguage();
                 string str3 = "";
@@ -872,6 +872,7 @@ namespace RemediationDeployment
                     this.autoRMD.RemovePatch(patch.title + "_" + patch.superSedIndex);
                 }
                 this.autoRMD.SaveConfig();
+                this.atLeastOneUnapproved = this.listPatches.Exists(p => !p.approved);
             }
         }
 
