@@ -30,6 +30,7 @@ namespace ManagementConsole
             { "idAppsInventory", "AppsInventory.CAppApproval" },
             { "idAutoUninstallValidation", "RemediationApplications.CAppApproval" },
             { "idRemediationDeployment", "RemediationDeployment.CPatchApproval" },
+            { "idScanProfiles", "scanprofproxy.ScanProfilesProxy" },
             { "idScanProfiles_Complete", "scanprofproxy.ScanProfilesProxy" },
             { "idScanProfiles_Vulnerability", "scanprofproxy.ScanProfilesProxy" },
             { "idScanProfiles_NSAudit", "scanprofproxy.ScanProfilesProxy" },
