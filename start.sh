@@ -4,6 +4,7 @@
 set -eu
 cd "$(dirname "$0")"
 [ -f build/ManagementConsole.exe ] || dotnet build ManagementConsole.sln -nologo -v:q
+mkdir -p build/DebugLogs
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/build/registry}"
 # The product's data folder, as its installer records it (read by the report exporter for the reports' stylesheet).
 cfg="$MONO_REGISTRY_PATH/LocalMachine/config"

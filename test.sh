@@ -4,6 +4,7 @@
 set -u
 cd "$(dirname "$0")"
 dotnet build ManagementConsole.sln -nologo -v:q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
+mkdir -p build/DebugLogs
 export MONO_REGISTRY_PATH="$(mktemp -d)/registry"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 run() { mono "$runner" build/Tests.dll -noappdomain -parallel none "$@"; }

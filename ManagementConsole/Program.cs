@@ -54,7 +54,11 @@ namespace ManagementConsole
             Application.EnableVisualStyles();
             ShellForm shell = CreateShell();
 
-            // Start-up parts join here.
+            YellowBarUtils.YellowBar.Initialize(shell, shell);
+            string showQuickStart = "";
+            new CRMIMODULELib.ScannerConfigClass().GetOption("NewScanAtStartup", ref showQuickStart);
+            if (showQuickStart == "1")
+                shell.Shown += delegate { new QuickStartDialog.DQuickStart { Framework = shell }.ShowDialog(shell); };
 
             shell.SelectSection(Sections[0]);
             Application.Run(shell);

@@ -92,7 +92,7 @@ namespace GarreNo
 
                     string myAssemblyLocation = Path.GetDirectoryName(Assembly.GetAssembly(typeof(LANDETROLog)).Location);
 
-                    string modLogFolder = myAssemblyLocation + @"\DebugLogs";
+                    string modLogFolder = myAssemblyLocation + "/DebugLogs";
                     try
                     {
                         // debugFolder is filled from the registry by LoadDebugInfo, so the
@@ -135,10 +135,9 @@ namespace GarreNo
                     catch
                     {
                     }
-                    logFile = modLogFolder + @"\" + myLogName + ".csv";
-                    // Lower-cased so that the same process always maps to the same file name
-                    // regardless of casing.
-                    logFile = logFile.ToLower();
+                    // The name is lower-cased so that the same process always maps to the same file
+                    // name regardless of casing; the folder keeps its case.
+                    logFile = modLogFolder + "/" + myLogName.ToLower() + ".csv";
                 }
                 return logFile;
             }
@@ -292,7 +291,7 @@ namespace GarreNo
         {
             int debugValue = 0;            
             string myAssemblyLocation = Path.GetDirectoryName(Assembly.GetAssembly(typeof(LANDETROLog)).Location);            
-            debugFolder = myAssemblyLocation + @"\DebugLogs";   //some reasonable default value
+            debugFolder = myAssemblyLocation + "/DebugLogs";   //some reasonable default value
 
             try
             {
@@ -581,7 +580,7 @@ namespace GarreNo
             int mostRecentIdx = -1;
             for (int i = 1; i <= maxBackupFiles; i++)
             {
-                string fileAt = string.Format(@"{0}\{1}_{2}.bak.gz", logPath, logFileName, i);
+                string fileAt = string.Format("{0}/{1}_{2}.bak.gz", logPath, logFileName, i);
 
                 if (File.Exists(fileAt))
                 {
@@ -621,7 +620,7 @@ namespace GarreNo
                     mostRecentIdx++;
                 }
 
-                string deleteFile = string.Format(@"{0}\{1}_{2}.bak.gz", logPath, logFileName, mostRecentIdx);
+                string deleteFile = string.Format("{0}/{1}_{2}.bak.gz", logPath, logFileName, mostRecentIdx);
                 try
                 {
                     // Deleting first means the next write starts a new gzip file instead of

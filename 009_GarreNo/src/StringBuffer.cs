@@ -58,6 +58,8 @@ namespace GarreNo
         /// <param name="s">The string to be added.</param>
         public void AddString(string s)
         {            
+            // A full ring has its start caught up by the end; writing there drops the oldest entry.
+            bool full = this.endIdx == this.startIdx;
             this.buffer[this.endIdx++] = s;
 
             if (this.endIdx == this.buffer.Length)
@@ -65,15 +67,10 @@ namespace GarreNo
                 this.endIdx = 0;
             }
 
-            // Catching up with the start means the ring is full, so the oldest entry is dropped by
-            // moving the start forward one slot, wrapping at the end.
-            if (this.endIdx == this.startIdx)
+            // The start moves with the end, so it stays on the oldest entry.
+            if (full)
             {
-                this.startIdx++;
-                if (this.startIdx == this.buffer.Length)
-                {
-                    this.startIdx = 0;
-                }
+                this.startIdx = this.endIdx;
             }
 
             // The first string added moves startIdx off the empty marker -1 to slot 0.
@@ -97,11 +94,11 @@ namespace GarreNo
 
             StringBuilder sb = new StringBuilder();
 
-            // Here the data wraps round the end of the array, so it is read from the start slot to
-            // the end, then from slot 0 to endIdx.
+            // Here the data wraps round the end of the array (or fills it), so it is read from the
+            // start slot to the end, then from slot 0 to endIdx.
             if (this.startIdx >= this.endIdx)
             {
-                for (int i = this.startIdx - 1; i < this.buffer.Length; i++)
+                for (int i = this.startIdx; i < this.buffer.Length; i++)
                 {
                     sb.Append(this.buffer[i] + "\n");
                 }

@@ -411,6 +411,7 @@ namespace QuickStartDialog
 			this.btnStart.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnStart.Name = "btnStart";
 			this.btnStart.UseVisualStyleBackColor = true;
+			this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
 			// 
 			// panel4
 			// 
@@ -619,7 +620,7 @@ namespace QuickStartDialog
 
 		private void LoadHelpTopics()
 		{
-			string sCfgPath = System.Windows.Forms.Application.StartupPath + "\\Data\\toolcfg_helpTopics.xml";
+			string sCfgPath = System.Windows.Forms.Application.StartupPath + "/Data/toolcfg_helpTopics.xml";
 			XmlDocument xmlDoc = new XmlDocument();;
 			// With no resolver, the loader does not fetch external resources the file refers to.
 			xmlDoc.XmlResolver = null;

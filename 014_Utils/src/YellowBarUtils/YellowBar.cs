@@ -138,6 +138,9 @@ namespace YellowBarUtils
 				// scheduled updates 700
 				if (text == Resources.IDS_Bar_SchedUpdates) return BarPriorities.Updates;
 
+				// newer build available
+				if (text == Resources.IDS_Bar_NewBuild) return BarPriorities.NewBuilds;
+
 				// new patches arrived 500
 				if (text == Resources.IDS_Bar_NewPatches) return BarPriorities.NewPatches;
 
