@@ -64,5 +64,20 @@ namespace Tests
             Assert.Equal(2, received.Count);
             Assert.Equal(40, received[1].nProgress);
         }
+            [Fact]
+        public void UpdatesHistoryLogRoundTripsAFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            var log = new UpdatesHistoryLog { last_checked = "2026-12-13 10:00" };
+            log.Session = new[] { new UpdatesHistoryLogSession { type = "patches", status = "ok", Update = new[] {
+                new UpdatesHistoryLogSessionUpdate { name = "MSPATCHES_EN", UpdateVersion = "42", status = "installed" } } } };
+            log.Save(file);
+
+            var read = UpdatesHistoryLog.Load(file);
+            Assert.Equal("2026-12-13 10:00", read.last_checked);
+            Assert.Equal("MSPATCHES_EN", read.Session[0].Update[0].name);
+            Assert.Equal("42", read.Session[0].Update[0].UpdateVersion);
+            Assert.Contains("<Session type=\"patches\"", File.ReadAllText(file));
+        }
     }
 }
