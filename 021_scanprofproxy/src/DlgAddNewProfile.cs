@@ -58,8 +58,8 @@ namespace scanprofproxy
 			this.ckFromTemplate.Text = "Copy settings from:";
 			this.ckFromTemplate.CheckedChanged += new EventHandler(this.UpdateControls);
 			this.cbTemplateProfile.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.cbTemplateProfile.Location = new Point(140, 68);
-			this.cbTemplateProfile.Size = new Size(220, 21);
+			this.cbTemplateProfile.Location = new Point(155, 68);
+			this.cbTemplateProfile.Size = new Size(205, 21);
 			this.btnOK.DialogResult = DialogResult.OK;
 			this.btnOK.Location = new Point(204, 104);
 			this.btnOK.Text = "OK";
