@@ -9,7 +9,6 @@ using CRMIMODULELib;
 using Utils;
 using bralavio;
 using GfiAppFramework.UI_Controls;
-using SecurityDistributionCore;
 
 namespace AnalyzeUI
 {
@@ -114,7 +113,7 @@ namespace AnalyzeUI
 			NorveRio.GFILog.InitializeLogging("AnalyzeUI", "reporting");
 			// Saved before layout changes, this height is the lower limit every time the reports
 			// tree auto-resizes.
-			m_nTreeNavPanelReportsMinimumHeight = treeNavPanelAnalyze.Height;
+			m_nTreeNavPanelReportsMinimumHeight = treeNavPanelReports.Height;
 		}
 		#endregion
 
@@ -614,7 +613,7 @@ namespace AnalyzeUI
 			else
 			{
 				// This is for the case when ReportPack is NOT installed.
-				this.treeNavPanelReportPack.Title = Properties.Resources.NavigationTreeTitle_GfiReportCenter;
+				this.treeNavPanelReportPack.Title = Properties.Resources.NavigationTreeTitle_LandetroReportCenter;
 				treeNavPanelReportPack.Nodes.Clear();
 				TreeNode node = new TreeNode(Properties.Resources.Reporting_DownloadAndInstallReportPack, 6, 6);
 				node.Tag = "idReportPackUI";
@@ -1399,13 +1398,14 @@ namespace AnalyzeUI
 		}
 
 		/// <summary>
-		/// The name says "up to date", but the method returns true as soon as any configured filter
-		/// already exists as a node in the tree. The filters are then not reloaded.
+		/// Returns true when every configured filter has a node in the tree and the tree holds no
+		/// other filter nodes. The filters are then not reloaded.
 		/// </summary>
 		private bool ScanFiltersTreeViewIsUpToDate()
 		{
 			bool t_bResultCacheIsOutdated = false; // 'false' means this proc will reload the filters only if any change occured, 
 			// 'true' means to reload the filters in every case, no matter what happened with DB
+			int nConfiguredFilters = 0;
 
 			try
 			{
@@ -1419,13 +1419,15 @@ namespace AnalyzeUI
 					int nFilterType = reportFilter.CurFilterCategory;
 					if (nFilterType >= IDN_FilterType_CompleteScans && nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
 					{
+						bool bFound = false;
+						nConfiguredFilters++;
 						try
 						{
 							foreach (TreeNode eventualNode in treeNavPanelReports.Nodes)
 							{
 								// Once one match is found, the remaining category nodes are
 								// skipped.
-								if (t_bResultCacheIsOutdated)
+								if (bFound)
 								{
 									break;
 								}
@@ -1444,7 +1446,7 @@ namespace AnalyzeUI
 											}
 											if ("Scan_SubNodesUI" + szFilterName == nodeData.ID)
 											{
-												t_bResultCacheIsOutdated = true;
+												bFound = true;
 												break;
 											}
 										}
@@ -1455,25 +1457,44 @@ namespace AnalyzeUI
 						catch
 						{
 						}
+						if (!bFound)
+						{
+							t_bResultCacheIsOutdated = true;
+						}
 					}
 
 					reportFilter.MoveNextFilter(ref szFilterName);
 				}
 
+				// a filter node whose filter is no longer configured also makes the tree outdated
+				foreach (TreeNode eventualNode in treeNavPanelReports.Nodes)
+				{
+					foreach (TreeNode node in eventualNode.Nodes)
+					{
+						if (node.Tag is ModuleDetailsForTree)
+						{
+							nConfiguredFilters--;
+						}
+					}
+				}
+				if (nConfiguredFilters != 0)
+				{
+					t_bResultCacheIsOutdated = true;
+				}
 			}
 			catch (Exception ex)
 			{			
 				NorveRio.GFILog.LogError("Error {0}.", new object[] { ex.Message });				
 			}
-			return t_bResultCacheIsOutdated;
+			return !t_bResultCacheIsOutdated;
 		}
 
 		private void RefreshScanFiltersTreeView()
 		{
 			try
 			{
-				// The tree is rebuilt only when no configured filter is found among the current
-				// nodes.
+				// The tree is rebuilt only when the configured filters differ from the current
+				// filter nodes.
 				if (!ScanFiltersTreeViewIsUpToDate())
 				{
 					// update the tree

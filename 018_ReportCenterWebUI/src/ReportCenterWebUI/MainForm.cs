@@ -27,7 +27,7 @@ namespace ReportCenterWebUI
 
         private void actionLblAboutReportCenter_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new Utils.HelpLauncher().Launch(this, IDS_Reporting_TopicID);
+            Utils.HelpLauncher.Launch(this, IDS_Reporting_TopicID);
         }
     }
 }

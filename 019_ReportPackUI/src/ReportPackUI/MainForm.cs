@@ -247,6 +247,7 @@ namespace ReportPackUI
 			//
 			InitializeComponent();
             NorveRio.GFILog.InitializeLogging("ReportPackUI", "reporting");
+            proc.Exited += new EventHandler(ProcExited);
 		}
 
         #region Update UI
@@ -364,7 +365,7 @@ namespace ReportPackUI
                 case IDN_InstalledPrerequisite_ReportCenter:
                     #region ReportCenter
                     installName = Properties.Resources.ReportPackDisplayName;
-                    statusLabel.Text = Properties.Resources.statusLabelDownloading2;
+                    statusLabel.Text = string.Format(Properties.Resources.statusLabelDownloading2, installName, Properties.Resources.ReportPackInstallerKitUrl);
                     string url = Properties.Resources.ReportPackInstallerKitUrl;
                     DownloadAndInstall(new Uri(url), System.IO.Path.GetTempPath() + Properties.Resources.ReportPackInstallerKitName, "");
                     break;
@@ -382,7 +383,7 @@ namespace ReportPackUI
             if (CheckIfExist() == IDN_InstalledPrerequisite_ReportPack)
             {
                 System.Diagnostics.Process proc = new System.Diagnostics.Process();
-                RegistryKey rkReportCenter = Registry.LocalMachine.OpenSubKey("SOFTWARE\\GFI\\ReportCenter\\V3.5");
+                RegistryKey rkReportCenter = Registry.LocalMachine.OpenSubKey(Properties.Resources.ReportCenterRegistryKey);
                 proc.EnableRaisingEvents = true;
                 proc.StartInfo.FileName = rkReportCenter.GetValue("path").ToString() + "repcenter.exe";
                 proc.StartInfo.Arguments = "/select:mainPluginLNSS9Id";
@@ -454,6 +455,12 @@ namespace ReportPackUI
 
             NorveRio.GFILog.LogInfo(">>");
 
+            if (!canceledDownload && e.Error != null)
+            {
+                // a failed download goes back to the Install step instead of being run
+                cancelBtn_Click(this, EventArgs.Empty);
+                MessageBox.Show(e.Error.Message);
+            }
             if (!canceledDownload)
             {
                 client.Dispose();
@@ -467,7 +474,6 @@ namespace ReportPackUI
                         statusLabel.Text = Properties.Resources.statusLabelInstalling + installName;
                         proc.EnableRaisingEvents = true;
                         proc.StartInfo.FileName = runPath;
-                        proc.Exited += new EventHandler(ProcExited);
                         proc.Start();
                     }
 
