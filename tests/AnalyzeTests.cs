@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CRMIMODULELib;
+using GfiAppFramework;
+using GfiAppFramework.UI;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    public class AnalyzeTests
+    {
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static string[] Filters(TreeNavigationPanel tree)
+        {
+            return tree.Nodes.Cast<TreeNode>().SelectMany(c => c.Nodes.Cast<TreeNode>()).Select(n => n.Parent.Text + "/" + n.Text).ToArray();
+        }
+
+        /// <summary>The Analyze page as the shell makes it, loaded (its trees built).</summary>
+        static CompositePageControl AnalyzePage()
+        {
+            CompositePageControl page = (CompositePageControl)ManagementConsole.Program.CreateShell().GetPagePart("idAnalyzeUI");
+            page.CreateControl();
+            return page;
+        }
+
+        /// <summary>The keys the Analyze page looks for: .NET 1.1, then the report center, then the report pack in it.</summary>
+        static void SetReportPackKeys(bool installed)
+        {
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v1.1.4322").Close();
+            Registry.LocalMachine.CreateSubKey(@"HKLM\Software\LANDETRO\ReportCenter").Close();
+            if (installed)
+                Registry.LocalMachine.CreateSubKey(@"HKLM\Software\LANDETRO\ReportCenter\LANDETRO/ReportPack/v9").Close();
+            else
+                Registry.LocalMachine.DeleteSubKeyTree(@"HKLM\Software\LANDETRO\ReportCenter\LANDETRO/ReportPack/v9", false);
+        }
+
+        [Fact]
+        public void FilteringTreeListsTheEngineFiltersAndFollowsChanges()
+        {
+            EngineStore.StatePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "engine.xml");
+            EngineStore.Main.Set("Filter|Missing patches|Category", "1");
+            CompositePageControl page = AnalyzePage();
+            TreeNavigationPanel tree = Field<TreeNavigationPanel>(page, "treeNavPanelReports");
+            Assert.Equal(new[] { "Vulnerability Assessment/Missing patches" }, Filters(tree));
+
+            EngineStore.Main.Set("Filter|All hosts|Category", "0");
+            page.OnRequest("idTest", "Refresh");
+            Assert.Equal(new[] { "Complete Scans/All hosts", "Vulnerability Assessment/Missing patches" }, Filters(tree));
+
+            EngineStore.Main.Set("Filter|Missing patches|Category", null);
+            page.OnRequest("idTest", "Refresh");
+            Assert.Equal(new[] { "Complete Scans/All hosts" }, Filters(tree));
+
+            // The filters page saves a filter and tells the page; a Refresh then finds the tree up to date.
+            EngineStore.Main.Set("Filter|Servers|Category", "2");
+            page.OnRequest("idScanFilters", "from framework", "<module><call caller=\"ScanFiltersUI\" method=\"AddNewFilter\"><params>" +
+                "<param name=\"p_strNewFilterType\" value=\"2\"/><param name=\"p_strNewFilterName\" value=\"Servers\"/></params></call></module>");
+            TreeNode added = tree.Nodes[2].Nodes[0];
+            Assert.Equal("Servers", added.Text);
+            page.OnRequest("idTest", "Refresh");
+            Assert.Same(added, tree.Nodes[2].Nodes[0]);
+        }
+
+        [Fact]
+        public void ReportingTreeShowsTheReportPackLinksOrTheExecutiveReports()
+        {
+            try
+            {
+                SetReportPackKeys(false);
+                CompositePageControl page = AnalyzePage();
+                TreeNavigationPanel reporting = Field<TreeNavigationPanel>(page, "treeNavPanelReportPack");
+                Assert.Equal(new[] { "idReportPackUI", "idReportCenterWebUI" }, reporting.Nodes.Cast<TreeNode>().Select(n => (string)n.Tag).ToArray());
+                page.SelectPagePart("AnalyzeUI_ReportPack");
+                Assert.IsType<ReportPackUI.MainForm>(page.ActivePagePart);
+                Assert.Equal("idReportPackUI", page.ActivePagePart.ID);
+
+                SetReportPackKeys(true);
+                reporting = Field<TreeNavigationPanel>(AnalyzePage(), "treeNavPanelReportPack");
+                Assert.Equal("Executive Reports", reporting.Title);
+                Assert.Equal(5, reporting.Nodes.Cast<TreeNode>().Count(n => ((string)n.Tag).StartsWith("ExecutiveReport_")));
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree("HKLM", false);
+            }
+        }
+    }
+}
