@@ -50,6 +50,7 @@ namespace GfiAppFramework
             noteBar.Click += new EventHandler(noteBar_Click);
             statusStrip = new StatusStrip();
             statusLabel = new ToolStripStatusLabel();
+            statusStrip.MinimumSize = new Size(0, 22);
             statusLabel.Spring = true;
             statusLabel.TextAlign = ContentAlignment.MiddleLeft;
             statusStrip.Items.Add(statusLabel);
