@@ -20,6 +20,7 @@ namespace Tests
         public void GarreNoWritesBufferedLinesWhenAnErrorIsLogged()
         {
             string tag = Guid.NewGuid().ToString("N");
+            GarreNo.LANDETROLog.IsDebugEnabled = false;
             GarreNo.LANDETROLog.BufferSize = 3;
             for (int i = 1; i <= 5; i++)
                 GarreNo.GFILog.LogInfo("{0} info {1}", tag, i);

@@ -68,6 +68,8 @@ namespace Tests
             shell.GetBottomNoteBarInfo(out active, out text, out type);
             Assert.Equal(strings.GetString("IDS_Bar_Attendant"), text);
 
+            Registry.LocalMachine.CreateSubKey("Config").DeleteValue("Debug");
+
             // the new-build note is known, so lower notes cannot take its place
             shell.ShowBottomNoteBar(strings.GetString("IDS_Bar_NewBuild"), BottomNoteType.Information, null);
             Assert.Equal(BarPriorities.NewBuilds, YellowBar.GetCurrentBarPriority());
