@@ -121,10 +121,7 @@ namespace GfiAppFramework
             if (pages.TryGetValue(id, out page))
                 return page;
 
-            string className;
-            Type type = null;
-            if (pageTable.TryGetValue(id, out className))
-                type = pageAssembly.GetType(className);
+            Type type = PageType(id);
             if (type == null)
                 return null;
 
@@ -134,6 +131,14 @@ namespace GfiAppFramework
             page.Framework = this;
             pages[id] = page;
             return page;
+        }
+
+        private Type PageType(string id)
+        {
+            string className;
+            if (pageTable.TryGetValue(id, out className))
+                return pageAssembly.GetType(className);
+            return null;
         }
 
         public object SendRequest(string senderId, string targetId, string method, bool select, params object[] args)
@@ -178,19 +183,32 @@ namespace GfiAppFramework
                 SelectSection(id);
                 return;
             }
-            foreach (object section in sectionList.Items)
+            // A part is shown by the composite section that has it: first those already shown,
+            // then the others, each shown so that it builds its parts.
+            string previous = (string)sectionList.SelectedItem;
+            for (int pass = 0; pass < 2; pass++)
             {
-                PageControl owner;
-                CompositePageControl composite;
-                if (!pages.TryGetValue((string)section, out owner) || (composite = owner as CompositePageControl) == null)
-                    continue;
-                composite.SelectPagePart(id);
-                if (composite.ActivePagePart == page)
+                foreach (string section in sectionList.Items)
                 {
-                    SelectSection((string)section);
-                    return;
+                    PageControl owner;
+                    bool shown = pages.TryGetValue(section, out owner) && owner.Created;
+                    if (shown == (pass == 1) || !typeof(CompositePageControl).IsAssignableFrom(PageType(section)))
+                        continue;
+                    if (pass == 1)
+                    {
+                        SelectSection(section);
+                        owner = currentPage;
+                    }
+                    CompositePageControl composite = (CompositePageControl)owner;
+                    composite.SelectPagePart(id);
+                    if (composite.ActivePagePart == page)
+                    {
+                        SelectSection(section);
+                        return;
+                    }
                 }
             }
+            SelectSection(previous);
         }
 
         public void SetStatusBar(string text, int index, bool flag)

@@ -108,6 +108,17 @@ namespace Tests
         }
 
         [Fact]
+        public void SendRequestWithSelectShowsAPartInItsSection()
+        {
+            shell = ManagementConsole.Program.CreateShell();
+            shell.Show();
+            shell.SendRequest("idOperationsUpdates", "idRemediationDeployment", "NOT_USED", true, null);
+            Application.DoEvents();
+            Assert.Equal("idConfiguration", shell.CurrentPage.ID);
+            Assert.Same(shell.GetPagePart("idRemediationDeployment"), ((CompositePageControl)shell.CurrentPage).ActivePagePart);
+        }
+
+        [Fact]
         public void ShellMakesEachPageOnceUnderItsOwnId()
         {
             Recorder();
