@@ -15,11 +15,6 @@ namespace Tests
         public List<string> Calls = new List<string>();
         public object[] LastArgs;
 
-        public RecordingPage()
-        {
-            ID = "idFromDesigner";
-        }
-
         public override void OnSelect() { Calls.Add("select"); base.OnSelect(); }
         public override void OnLeave() { Calls.Add("leave"); base.OnLeave(); }
 
@@ -121,12 +116,13 @@ namespace Tests
         [Fact]
         public void ShellMakesEachPageOnceUnderItsOwnId()
         {
-            Recorder();
-            PageControl a = shell.GetPagePart("a");
-            Assert.Equal("a", a.ID);
-            Assert.Same(shell, a.Framework);
-            Assert.Same(a, shell.GetPagePart("a"));
-            Assert.NotSame(a, shell.GetPagePart("b"));
+            shell = ManagementConsole.Program.CreateShell();
+            // The analysis page's designer calls it "idConfigurations".
+            PageControl analyze = shell.GetPagePart("idAnalyzeUI");
+            Assert.Equal("idAnalyzeUI", analyze.ID);
+            Assert.Same(shell, analyze.Framework);
+            Assert.Same(analyze, shell.GetPagePart("idAnalyzeUI"));
+            Assert.NotSame(shell.GetPagePart("idTools"), shell.GetPagePart("idGeneral"));
             Assert.Null(shell.GetPagePart("idNotInThisRepo"));
         }
 
