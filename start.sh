@@ -9,5 +9,10 @@ export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/build/registry}"
 # The product's data folder, as its installer records it (read by the report exporter for the reports' stylesheet).
 cfg="$MONO_REGISTRY_PATH/LocalMachine/config"
 [ -f "$cfg/values.xml" ] || { mkdir -p "$cfg"; printf '<values>\n<value name="DataDir"\ntype="string">%s</value>\n</values>\n' "$PWD/build/Data" > "$cfg/values.xml"; }
+# What the report center's installer records: .NET 1.1 and the report center with its folder, where the Analyze
+# and report pack pages look for them. The report pack itself is installed from the report pack page.
+lm="$MONO_REGISTRY_PATH/LocalMachine"; rc="$lm/software/landetro/endpointsecurity/reportcenter"
+mkdir -p "$lm/software/microsoft/net framework setup/ndp/v1.1.4322" "$lm/hklm/software/landetro/reportcenter" "$rc"
+[ -f "$rc/values.xml" ] || printf '<values>\n<value name="path"\ntype="string">%s/</value>\n</values>\n' "$PWD/build" > "$rc/values.xml"
 if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a -s "-screen 0 1280x1024x24" mono build/ManagementConsole.exe "$@"
 else exec mono build/ManagementConsole.exe "$@"; fi

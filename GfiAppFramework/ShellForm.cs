@@ -62,7 +62,7 @@ namespace GfiAppFramework
             Controls.Add(statusStrip);
             ClientSize = new Size(1024, 700);
             Text = "Management Console";
-            ResumeLayout(false);
+            ResumeLayout(true);
         }
 
         /// <summary>The top-level page shown now (null when none or not in the build).</summary>
