@@ -125,7 +125,16 @@ namespace GfiAppFramework
             if (type == null)
                 return null;
 
-            page = (PageControl)Activator.CreateInstance(type);
+            try
+            {
+                page = (PageControl)Activator.CreateInstance(type);
+            }
+            catch (Exception ex)
+            {
+                // A page that cannot be made leaves its area empty; the console goes on.
+                Console.Error.WriteLine("{0}: {1}", id, ex);
+                return null;
+            }
             // The designers' ids are leftovers: the id the page is shown under wins.
             page.ID = id;
             page.Framework = this;
