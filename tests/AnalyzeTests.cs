@@ -67,6 +67,13 @@ namespace Tests
             Assert.Equal("Servers", added.Text);
             page.OnRequest("idTest", "Refresh");
             Assert.Same(added, tree.Nodes[2].Nodes[0]);
+
+            // Deep link to the auto-remediation filter: Results Filtering, then that filter's node.
+            EngineStore.Main.Set("Filter|Auto-Remediation|Category", "1");
+            page.OnRequest("idTest", "Refresh");
+            page.SelectPagePart("ScanFilter_AutoRemediation");
+            Assert.Equal("AnalyzeUI_ResultsFiltering", Field<TreeNavigationPanel>(page, "treeNavPanelAnalyze").SelectedNode.Tag);
+            Assert.Equal("Vulnerability Assessment/Auto-Remediation", tree.SelectedNode.Parent.Text + "/" + tree.SelectedNode.Text);
         }
 
         [Fact]

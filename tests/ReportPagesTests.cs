@@ -73,7 +73,7 @@ namespace Tests
             {
                 SetKeys(folder, true);
                 Call(ReportPackPage(), "installBtn_Click", null, EventArgs.Empty);
-                for (int i = 0; i < 50 && !File.Exists(folder + "ran.txt"); i++)
+                for (int i = 0; i < 50 && !(File.Exists(folder + "ran.txt") && new FileInfo(folder + "ran.txt").Length > 0); i++)
                     System.Threading.Thread.Sleep(100);
                 Assert.Equal(folder.TrimEnd('/') + " /select:mainPluginLNSS9Id", File.ReadAllText(folder + "ran.txt").Trim());
             }
