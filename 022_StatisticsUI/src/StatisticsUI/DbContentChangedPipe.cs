@@ -167,7 +167,7 @@ namespace StatisticsUI
                         {
                             // Invoke blocks this thread until the UI thread has run the handlers,
                             // so it blocks if the control's thread is not pumping messages.
-                            this.controlThread.Invoke(this.Changed, new EventArgs());
+                            this.controlThread.Invoke(this.Changed, this, new EventArgs());
                         }
                     }
                     else

@@ -14,7 +14,7 @@ namespace StatisticsUI
     public class LastStatistics
     {
         #region Constants
-        private const string LAST_STATISTICS_FILE = @"Data\Cache\statui.xml";
+        private const string LAST_STATISTICS_FILE = "Data/Cache/statui.xml";
         #endregion
 
         #region Singleton

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LandetroAppFramework.UI;
+using GfiAppFramework.UI;
 using StatisticsUI.Utils;
 
 namespace StatisticsUI.DashboardPanels

@@ -297,6 +297,7 @@ namespace StatisticsUI.DashboardPanels
             this.pnlClient.Controls.Add(this.vulnLevelsOverTimeChart);
             this.pnlClient.Controls.Add(this.noComputersLabel);
             this.pnlClient.Controls.Add(this.noVulnLevelLabel);
+            this.pnlClient.Controls.Add(this.dashboardPanel1);
             resources.ApplyResources(this.pnlClient, "pnlClient");
             // 
             // vulnLevelsOverTimeChart

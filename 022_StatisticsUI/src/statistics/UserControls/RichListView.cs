@@ -208,13 +208,13 @@ namespace statistics.UserControls
  
             this.SuspendLayout();
             RichColumnHeaderItem columnHead = new RichColumnHeaderItem(true);
-            columnHead.IsSortable = isSortable;
             columnHead.Location = new Point(this.currentWidth, UP_BORDURE_HIGHT);
             // The percent is an int and the math is integer. For example, 33% of 281 is 9273 / 100
             // = 92.
             columnHead.Size = new Size(this.headerPanel.Width * widthPercent / 100, 20);
             columnHead.Name = columnName;
             columnHead.Text = columnText;
+            columnHead.IsSortable = isSortable;
   
 
             //add events
@@ -344,10 +344,10 @@ namespace statistics.UserControls
             this.SuspendLayout();
 
             RichColumnHeaderItem columnHead = new RichColumnHeaderItem(false);
-            columnHead.IsSortable = isSortable;
             columnHead.Location = new Point(this.currentWidth, UP_BORDURE_HIGHT);
             columnHead.Size = new Size(this.headerPanel.Width * widthPercent / 100, 20);
             columnHead.Text = columnText;
+            columnHead.IsSortable = isSortable;
             columnHead.Name = columnName;
             columnHead.WidthPercent = widthPercent;
 
