@@ -278,6 +278,15 @@ namespace GfiAppFramework
                 noteClick(sender, e);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // Pages made but never shown are not among the window's controls.
+            if (disposing)
+                foreach (PageControl page in pages.Values)
+                    page.Dispose();
+            base.Dispose(disposing);
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             if (currentPage != null)
