@@ -119,7 +119,7 @@ namespace Tests
             Assert.Same(pipe, sender);
 
             listener.Abort();
-            listener.Join(5000);
+            Assert.True(listener.Join(5000));
             ui.Dispose();
         }
 
