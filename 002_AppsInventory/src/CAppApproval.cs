@@ -6,13 +6,12 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using LandetroAppFramework;                                          // IModule
-using LandetroAppFramework.UI;                                       // PageControl
+using GfiAppFramework;                                          // IModule
+using GfiAppFramework.UI;                                       // PageControl
 using StatisticsUI;                                             // GenericDbConnection
-using LANDETROModuleUtils;
 using NorveRio;
 using CommonUtils;
-using lsapidotnet;
+using LsapiDotnet;
 
 namespace AppsInventory {
 	[PagePart()]
@@ -20,9 +19,9 @@ namespace AppsInventory {
 	{
 		#region designer variables declarations
 
-		private LandetroAppFramework.UI.ActionsNavigationPanel navActions;
+		private GfiAppFramework.UI.ActionsNavigationPanel navActions;
 		private System.Windows.Forms.Panel panelContentMain;
-		private LandetroAppFramework.UI.ActionLinkLabel commonTaskNewScheduledScan;
+		private GfiAppFramework.UI.ActionLinkLabel commonTaskNewScheduledScan;
 		private System.Windows.Forms.ImageList imageListMain;
 		private bralavio.PageHeaderEx pageHeaderApplications;
 		private System.Windows.Forms.Panel panelMoreInfo;
@@ -37,12 +36,12 @@ namespace AppsInventory {
 		private System.Windows.Forms.ColumnHeader columnPublisher;
 		private System.Windows.Forms.ColumnHeader columnUnauthorized;
 		private System.Windows.Forms.CheckedListBox ckListProfiles;
-		private LandetroAppFramework.UI.ActionsNavigationPanel navCommonTasks;
-		private LandetroAppFramework.UI.ActionLinkLabel actionRemove;
-		private LandetroAppFramework.UI.ActionLinkLabel commonTaskAddApplication;
-		private LandetroAppFramework.UI.ActionLinkLabel actionLinkLabel1;
-		private LandetroAppFramework.UI_Controls.ActionsNavigationPanelEx navHelp;
-		private LandetroAppFramework.UI.ActionLinkLabel helpAutoUninstallApplications;
+		private GfiAppFramework.UI.ActionsNavigationPanel navCommonTasks;
+		private GfiAppFramework.UI.ActionLinkLabel actionRemove;
+		private GfiAppFramework.UI.ActionLinkLabel commonTaskAddApplication;
+		private GfiAppFramework.UI.ActionLinkLabel actionLinkLabel1;
+		private GfiAppFramework.UI_Controls.ActionsNavigationPanelEx navHelp;
+		private GfiAppFramework.UI.ActionLinkLabel helpAutoUninstallApplications;
 		private System.Windows.Forms.ContextMenuStrip contextMenuNode;
 		private System.Windows.Forms.ToolStripMenuItem mniAddANewApplication;
 		private System.Windows.Forms.ToolStripMenuItem mniValidateApplicationsForAutoUninstall;
@@ -50,13 +49,13 @@ namespace AppsInventory {
 		private System.Windows.Forms.Button btnFind;
 		private System.Windows.Forms.TextBox textBoxFind;
 		private System.Windows.Forms.Label label1;
-		private LandetroAppFramework.UI.ActionLinkLabel actionConfigure;
+		private GfiAppFramework.UI.ActionLinkLabel actionConfigure;
 		private System.Windows.Forms.ContextMenuStrip contextMenuInventory;
 		private System.Windows.Forms.ToolStripMenuItem mniAddApp;
 		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
 		private System.Windows.Forms.ToolStripMenuItem mniConfigureApp;
 		private System.Windows.Forms.ToolStripMenuItem mniRemoveApp;
-		private LandetroAppFramework.UI.ActionLinkLabel actionAppsInventory;
+		private GfiAppFramework.UI.ActionLinkLabel actionAppsInventory;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -119,9 +118,9 @@ namespace AppsInventory {
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CAppApproval));
-			this.navActions = new LandetroAppFramework.UI.ActionsNavigationPanel();
-			this.actionConfigure = new LandetroAppFramework.UI.ActionLinkLabel();
-			this.actionRemove = new LandetroAppFramework.UI.ActionLinkLabel();
+			this.navActions = new GfiAppFramework.UI.ActionsNavigationPanel();
+			this.actionConfigure = new GfiAppFramework.UI.ActionLinkLabel();
+			this.actionRemove = new GfiAppFramework.UI.ActionLinkLabel();
 			this.panelContentMain = new System.Windows.Forms.Panel();
 			this.btnConfigure = new System.Windows.Forms.Button();
 			this.btnFind = new System.Windows.Forms.Button();
@@ -145,14 +144,14 @@ namespace AppsInventory {
 			this.panelMoreInfo = new System.Windows.Forms.Panel();
 			this.labelInfo = new System.Windows.Forms.Label();
 			this.pictureBoxInfo = new System.Windows.Forms.PictureBox();
-			this.commonTaskNewScheduledScan = new LandetroAppFramework.UI.ActionLinkLabel();
+			this.commonTaskNewScheduledScan = new GfiAppFramework.UI.ActionLinkLabel();
 			this.pageHeaderApplications = new bralavio.PageHeaderEx();
-			this.navCommonTasks = new LandetroAppFramework.UI.ActionsNavigationPanel();
-			this.commonTaskAddApplication = new LandetroAppFramework.UI.ActionLinkLabel();
-			this.actionLinkLabel1 = new LandetroAppFramework.UI.ActionLinkLabel();
-			this.navHelp = new LandetroAppFramework.UI_Controls.ActionsNavigationPanelEx();
-			this.actionAppsInventory = new LandetroAppFramework.UI.ActionLinkLabel();
-			this.helpAutoUninstallApplications = new LandetroAppFramework.UI.ActionLinkLabel();
+			this.navCommonTasks = new GfiAppFramework.UI.ActionsNavigationPanel();
+			this.commonTaskAddApplication = new GfiAppFramework.UI.ActionLinkLabel();
+			this.actionLinkLabel1 = new GfiAppFramework.UI.ActionLinkLabel();
+			this.navHelp = new GfiAppFramework.UI_Controls.ActionsNavigationPanelEx();
+			this.actionAppsInventory = new GfiAppFramework.UI.ActionLinkLabel();
+			this.helpAutoUninstallApplications = new GfiAppFramework.UI.ActionLinkLabel();
 			this.contextMenuNode = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.mniAddANewApplication = new System.Windows.Forms.ToolStripMenuItem();
 			this.mniValidateApplicationsForAutoUninstall = new System.Windows.Forms.ToolStripMenuItem();
@@ -656,6 +655,7 @@ namespace AppsInventory {
 
 				listApps.Clear();
 				listProfs.Clear();
+				ckListProfiles.Items.Clear();
 
 				// Order matters here. Scan-detected apps must be in the list before profile
 				// entries are read, so that a profile entry equal to a detected one merges into it
@@ -996,7 +996,7 @@ namespace AppsInventory {
 
 							// for each profile, update profile as being applied
 							// the list is updated below ( out of the foreach )
-							applyToList.Add(i);
+							applyToList.Add(profileIdx);
 
 							if (!listApps[i].unauthorizedList.Contains(authorizedProfile)) {
 								affected = true;

@@ -322,7 +322,7 @@ namespace AppsInventory
             this.wizardPage2.Controls.Add(this.panelPage2);
             this.wizardPage2.Controls.Add(this.headerPage2);
             this.wizardPage2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.wizardPage2.IsFinishPage = false;
+            this.wizardPage2.IsFinishPage = true;
             this.wizardPage2.Location = new System.Drawing.Point(0, 0);
             this.wizardPage2.Name = "wizardPage2";
             this.wizardPage2.Size = new System.Drawing.Size(544, 336);
@@ -752,7 +752,7 @@ namespace AppsInventory
                 this.affectedAppsList.Clear();
                 this.ckMakePermanent.Checked = false;
                 this.ckMakePermanent.Visible = false;
-                this.panelPage2.Height = 237;
+                this.panelListAffected.Height = 237;
 
                 int count;
                 if (this.removeApplication)
@@ -765,7 +765,7 @@ namespace AppsInventory
                     // is shortened to leave room for the checkbox.
                     if (count > 0 && this.app.iind != IconsIndices.DetectedApps)
                     {
-                        this.panelPage2.Height = 218;
+                        this.panelListAffected.Height = 218;
                         this.ckMakePermanent.Visible = true;
                     }
                 }

@@ -97,7 +97,7 @@ namespace CommonUtils.Wizard
 			btnNext.Click += new EventHandler(btnNext_Click);
 			btnCancel.Click += new EventHandler(btnCancel_Click);
 			pnlButtons.Paint += new PaintEventHandler(pnlButtons_Paint);
-			pnlButtons.Resize += new EventHandler(pnlButtons_Resize);
+			pnlButtons.Layout += new LayoutEventHandler(pnlButtons_Layout);
 			Controls.Add(pnlButtons);
 			Dock = DockStyle.Fill;
 		}
@@ -203,7 +203,7 @@ namespace CommonUtils.Wizard
 			}
 		}
 
-		private void pnlButtons_Resize(object sender, EventArgs e)
+		private void pnlButtons_Layout(object sender, LayoutEventArgs e)
 		{
 			int top = (pnlButtons.Height - btnNext.Height) / 2;
 			btnCancel.Location = new Point(pnlButtons.Width - btnCancel.Width - 10, top);

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AppsInventory;
+using CRMIMODULELib;
+using Mono.Data.Sqlite;
+using StatisticsUI;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The applications inventory page (002) over a scan database and engine state made here.</summary>
+	public class AppsInventoryTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+		public AppsInventoryTests()
+		{
+			EngineStore.StatePath = Path.Combine(dir, "engine.xml");
+			EngineStore.DatabasePath = Path.Combine(dir, "scans.db");
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
+		static void Detected(params string[] nameVersionPublisher)
+		{
+			GenericDbConnection db = new GenericDbConnection();
+			db.Connect();
+			db.Close();
+			using (SqliteConnection con = new SqliteConnection("Data Source=" + EngineStore.DatabasePath))
+			using (SqliteCommand cmd = con.CreateCommand()) {
+				con.Open();
+				cmd.CommandText = "INSERT INTO [AppsInstalled] ([ScanID], [AppName], [AppVersion], [AppPublisher], [Unauthorized]) VALUES (1, ?, ?, ?, 0)";
+				for (int i = 0; i < nameVersionPublisher.Length; i += 3) {
+					cmd.Parameters.Clear();
+					for (int j = 0; j < 3; j++)
+						cmd.Parameters.Add(new SqliteParameter { Value = nameVersionPublisher[i + j] });
+					cmd.ExecuteNonQuery();
+				}
+			}
+		}
+
+		static void Profile(string name, bool listsAuthorized)
+		{
+			new ProfileConfigClass().Add(name);
+			OperationConfig op = new OperationConfigClass();
+			op.SetProfile(name, 0);
+			op.SetEnabled("EnumerateInstalledApps", "1");
+			OptionConfig opt = new OptionConfigClass();
+			opt.SetProfile(name, 0);
+			opt.SetString("ApplicationListAuthorized", listsAuthorized ? "1" : "0");
+		}
+
+		static void Listed(string name, string version, string publisher, string profile)
+		{
+			ApplicationsConfig apps = new ApplicationsConfigClass();
+			apps.AddApplicationByProfile(name, profile);
+			apps.SetCurrentApplicationVersion(version);
+			apps.SetCurrentApplicationPublisher(publisher);
+		}
+
+		static TAppItem App(CAppApproval page, string name, string version)
+		{
+			return page.listApps.Single(a => a.name == name && a.version == version);
+		}
+
+		[Fact]
+		public void PageListsScannedAppsMergedWithProfileListsAndTheirMatches()
+		{
+			Detected("Editor", "2.1", "Acme", "Viewer", "1.0", "Other");
+			Profile("Default", false);
+			Profile("NoApps", false);
+			OperationConfig op = new OperationConfigClass();
+			op.SetProfile("NoApps", 0);
+			op.SetEnabled("EnumerateInstalledApps", "0");
+			Listed("Editor", "2", "Acme", "Default");
+
+			using (CAppApproval page = new CAppApproval()) {
+				Assert.Equal(new[] { "Default" }, page.listProfs.Select(p => p.profileName));
+				Assert.Equal(3, page.listApps.Count);
+				Assert.Equal(IconsIndices.PofileApps, App(page, "Editor", "2").iind);
+				Assert.Equal(new[] { "Default" }, App(page, "Editor", "2").unauthorizedList);
+				// The detected Editor 2.1 is matched by the listed "Editor 2" and inherits its profile.
+				Assert.Equal(IconsIndices.DetectedApps, App(page, "Editor", "2.1").iind);
+				Assert.Equal(new[] { "Default" }, App(page, "Editor", "2.1").unauthorizedList);
+				Assert.Empty(App(page, "Viewer", "1.0").unauthorizedList);
+			}
+		}
+
+		[Fact]
+		public void AuthorizedListingKeepsItsMatchWhenAnotherListingIsAppliedToTheProfile()
+		{
+			// On a profile that lists authorized apps, every scanned app that no listing matches is unauthorized.
+			Detected("Alpha", "1.0", "", "Gamma", "2.0", "");
+			Profile("White", true);
+			Listed("Alpha", "", "", "White");
+			Listed("Beta", "", "", "White");
+
+			using (CAppApproval page = new CAppApproval()) {
+				Assert.Empty(App(page, "Alpha", "1.0").unauthorizedList);
+				Assert.Equal(new[] { "White" }, App(page, "Gamma", "2.0").unauthorizedList);
+				Assert.True(page.listProfs[0].appliedToApplications);
+			}
+		}
+
+		[Fact]
+		public void ConfigureWizardUnauthorizesAnAppOnTheCheckedProfile()
+		{
+			Detected("Viewer", "1.0", "Other");
+			Profile("Default", false);
+
+			using (CAppApproval page = new CAppApproval())
+			using (ConfigureAppWizard wiz = new ConfigureAppWizard()) {
+				wiz.parent = page;
+				wiz.app = App(page, "Viewer", "1.0");
+				wiz.Show();
+				((CheckedListBox)wiz.Controls.Find("ckListUnauthorized", true)[0]).SetItemChecked(0, true);
+				CommonUtils.Wizard.Wizard steps = (CommonUtils.Wizard.Wizard)wiz.Controls.Find("wizardAddApp", true)[0];
+				steps.Next();
+				steps.Next();
+				Assert.Equal(DialogResult.OK, wiz.DialogResult);
+			}
+
+			Assert.Equal(1, new ApplicationsConfigClass().ExistsApplication("Default", "Viewer", "1.0", "Other", 1));
+			using (CAppApproval page = new CAppApproval()) {
+				Assert.Equal(IconsIndices.PofileApps, App(page, "Viewer", "1.0").iind);
+				Assert.Equal(new[] { "Default" }, App(page, "Viewer", "1.0").unauthorizedList);
+			}
+		}
+	}
+}
