@@ -1,4 +1,4 @@
-/* Stand-ins for the Win32 calls that Mono lacks: user32 repaint requests (Mono repaints by itself)
+/* Stand-ins for the Win32 calls that Mono lacks: user32 repaint and caret requests (Mono draws by itself)
  * and mpr network connections (every host answers as one that cannot be reached). */
 #include <stdint.h>
 
@@ -7,6 +7,7 @@
 
 int InvalidateRgn(void *window, void *region, int erase) { return 1; }
 int UpdateWindow(void *window) { return 1; }
+int HideCaret(void *window) { return 1; }
 
 int WNetAddConnection2W(void *resource, const uint16_t *password, const uint16_t *user, int flags)
 {
