@@ -131,5 +131,44 @@ namespace Tests
 				Assert.Equal(new[] { "Default" }, App(page, "Viewer", "1.0").unauthorizedList);
 			}
 		}
+
+		static void Handle(CAppApproval page, string handler, params object[] args)
+		{
+			typeof(CAppApproval).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(page, args);
+		}
+
+		[Fact]
+		public void ColumnClickSortsInsideEachKindOfEntry()
+		{
+			Detected("Zeta", "1", "Acme", "Alpha", "2", "Zed", "Mid", "3", "Bravo");
+			Profile("Default", false);
+			Listed("Tool", "", "Omega", "Default");
+
+			using (CAppApproval page = new CAppApproval()) {
+				Handle(page, "listViewApps_ColumnClick", null, new ColumnClickEventArgs((int)ColumnsIndices.Publisher));
+				Assert.Equal(new[] { "Tool", "Zeta", "Mid", "Alpha" }, page.listApps.Select(a => a.name));
+				Handle(page, "listViewApps_ColumnClick", null, new ColumnClickEventArgs((int)ColumnsIndices.Publisher));
+				Assert.Equal(new[] { "Tool", "Alpha", "Mid", "Zeta" }, page.listApps.Select(a => a.name));
+			}
+		}
+
+		[Fact]
+		public void FindSelectsTheNextNameThatContainsTheTextAndWraps()
+		{
+			Detected("Editor", "1", "", "Viewer", "1", "", "Image viewer", "1", "");
+
+			using (Form form = new Form())
+			using (CAppApproval page = new CAppApproval()) {
+				form.Controls.Add(page);
+				form.Show();
+				TextBox find = (TextBox)page.Controls.Find("textBoxFind", true)[0];
+				CommonUtils.VirtualListView list = (CommonUtils.VirtualListView)page.Controls.Find("listViewApps", true)[0];
+				find.Text = "VIEW";
+				foreach (string expected in new[] { "Image viewer", "Viewer", "Image viewer" }) {
+					Handle(page, "textBoxFind_KeyDown", find, new KeyEventArgs(Keys.Return));
+					Assert.Equal(expected, page.listApps[list.GetNextSelectedItem(-1)].name);
+				}
+			}
+		}
 	}
 }

@@ -76,5 +76,20 @@ namespace Tests
 			using (CAppApproval page = new CAppApproval())
 				Assert.Equal("Approved", Rows(page).Cell(0, 0));
 		}
+
+		[Fact]
+		public void ColumnClickSortsAndClickingAgainReverses()
+		{
+			new AutoremediationConfigClass().AddApplication("Old_3");
+
+			using (CAppApproval page = new CAppApproval()) {
+				VirtualListViewRows rows = Rows(page);
+				MethodInfo click = typeof(CAppApproval).GetMethod("listViewApps_ColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+				click.Invoke(page, new object[] { rows.List, new ColumnClickEventArgs(2) });
+				Assert.Equal(new[] { "3", "5" }, new[] { rows.Cell(0, 2), rows.Cell(1, 2) });
+				click.Invoke(page, new object[] { rows.List, new ColumnClickEventArgs(2) });
+				Assert.Equal(new[] { "5", "3" }, new[] { rows.Cell(0, 2), rows.Cell(1, 2) });
+			}
+		}
 	}
 }
