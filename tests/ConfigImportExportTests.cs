@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using CommonUtils.Wizard;
@@ -57,6 +60,7 @@ namespace Tests
                 Find<TextBox>(form, "edSelectLocation").Text = location;
                 wizard.btnNext.PerformClick();
                 Pump(() => wizard.btnNext.Enabled);
+                Assert.NotEmpty(Find<TreeView>(form, "treeView").Nodes);
                 wizard.btnNext.PerformClick();
                 Assert.Equal("wizardPageStatus", wizard.ActivePage.Name);
                 Pump(() => wizard.btnNext.Enabled);
@@ -139,6 +143,53 @@ namespace Tests
             Assert.DoesNotContain("scan HOSTA", Snapshot());
             RunWizard("rbImportFromFile", file);
             Assert.Equal(before, Snapshot());
+        }
+        [Fact]
+        public void ImportFromAnotherInstallationFolderGivesItsSchedulesAndApprovals()
+        {
+            string other = Path.Combine(dir, "other");
+            EngineStore.StatePath = Path.Combine(other, Path.GetFileName(statePath));
+            ScheduleScanConfig schedules = new ScheduleScanConfigClass();
+            uint id;
+            schedules.AddComputer("HOSTC", out id);
+            schedules.SetComputerValue(id, "logontype", "1");
+            schedules.SetRecurrenceType(id, 1);
+            schedules.SetData1("", id, "operator");
+            AutoremediationConfig approvals = new AutoremediationConfigClass();
+            approvals.AddPatch("KB200_1");
+            List<string> before = Snapshot();
+
+            EngineStore.StatePath = Path.Combine(dir, "target", Path.GetFileName(statePath));
+            using (DImportExportWizard form = new DImportExportWizard(other))
+            {
+                form.Show();
+                Wizard wizard = Find<Wizard>(form, "wizard");
+                Assert.Equal("wizardPageConfigurations", wizard.ActivePage.Name);
+                Pump(() => wizard.btnNext.Enabled);
+                Assert.NotEmpty(Find<TreeView>(form, "treeView").Nodes);
+                wizard.btnNext.PerformClick();
+                Pump(() => wizard.btnNext.Enabled);
+                form.Close();
+            }
+            Assert.Equal(before, Snapshot());
+        }
+
+        [Fact]
+        public void StatusTextSentWithCopyDataShowsOnStatusLine()
+        {
+            using (DImportExportWizard form = new DImportExportWizard(""))
+            {
+                byte[] text = Encoding.Unicode.GetBytes("Stopping the scanner");
+                COPYDATASTRUCT cds = new COPYDATASTRUCT { cbData = text.Length, lpData = Marshal.AllocHGlobal(text.Length) };
+                Marshal.Copy(text, 0, cds.lpData, text.Length);
+                IntPtr lParam = Marshal.AllocHGlobal(Marshal.SizeOf(cds));
+                Marshal.StructureToPtr(cds, lParam, false);
+                typeof(DImportExportWizard).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { Message.Create(form.Handle, 0x004A, IntPtr.Zero, lParam) });
+                Marshal.FreeHGlobal(cds.lpData);
+                Marshal.FreeHGlobal(lParam);
+                Assert.Equal("Stopping the scanner", Find<Label>(form, "lblStatus").Text);
+            }
         }
     }
 }

@@ -12,10 +12,18 @@ namespace CommonUtils
 		public const int StateIntermediate = 2;
 
 		private bool updating;
+		private ImageList stateImageList;
 
 		public CheckTreeView()
 		{
 			CheckBoxes = true;
+		}
+
+		/// <summary>The state images (unchecked, checked, partly checked). Kept here: the checks are
+		/// drawn as check boxes, which Mono replaces by the state images when the tree has them.</summary>
+		public new ImageList StateImageList {
+			get { return stateImageList; }
+			set { stateImageList = value; }
 		}
 
 		protected override void OnAfterCheck(TreeViewEventArgs e)
