@@ -91,8 +91,8 @@ namespace OpenRemoteDesktop
         #region Public members
 
         /// <summary>
-        /// This list is indexed in parallel with the tab pages by the disconnect handler, so its
-        /// entries must stay in the same order as the tabs.
+        /// This list is indexed in parallel with the session tabs (tab 1 onwards) by the disconnect
+        /// handler, so its entries must stay in the same order as the tabs.
         /// </summary>
         public List<Machine> lstMachines = new List<Machine>();
 
@@ -293,6 +293,8 @@ namespace OpenRemoteDesktop
                 // The tab is added to the control before Connect so the embedded client has a
                 // parent window when it starts.
                 tcOpenRemoteDesktop.TabPages.Add(tab);
+                lstMachines.Add(machine);
+                tab.rdpc.OnDisconnected += new IMsTscAxEvents_OnDisconnectedEventHandler(rdConnection_OnDisconnected);
 
                 tab.Connect(machine);
 
@@ -352,7 +354,7 @@ namespace OpenRemoteDesktop
                         // Removing the module name from its full path leaves the folder with a
                         // trailing backslash. For example, C:\App\x.exe becomes C:\App\.
                         strFolderPath = strFolderPath.Replace(System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName, "");
-                        strFolderPath += @"Data\Templates\template_remotedesktopclientnotinstalled.xml";
+                        strFolderPath += @"Data/Templates/template_remotedesktopclientnotinstalled.xml";
                         webBrowserRDCP.Navigate(strFolderPath);
 
                     }
@@ -371,15 +373,17 @@ namespace OpenRemoteDesktop
         }
 
         /// <summary>
-        /// The client's Tag holds its tab index, and the matching entries are removed from both
-        /// lstMachines and the tab pages.
+        /// The client's tab gives the index, and the matching entries are removed from both
+        /// lstMachines and the tab pages. A tab already removed (Disconnect All) is left alone.
         /// </summary>
         private void rdConnection_OnDisconnected(object sender, AxMSTSCLib.IMsTscAxEvents_OnDisconnectedEvent e)
         {
             int nIndex = -1;
             if(sender is AxMsRdpClient4)
-                nIndex = (int)(sender as AxMsRdpClient4).Tag;
-            lstMachines.RemoveAt(nIndex);
+                nIndex = tcOpenRemoteDesktop.TabPages.IndexOf((sender as AxMsRdpClient4).Parent as TabPage);
+            if (nIndex < 1)
+                return;
+            lstMachines.RemoveAt(nIndex - 1);
             //
             //remove tabpage
             //
@@ -425,6 +429,7 @@ namespace OpenRemoteDesktop
                     (tcOpenRemoteDesktop.TabPages[i] as RemoteDesktopControllerTabPage).Disconnect();
                     tcOpenRemoteDesktop.TabPages.Remove(tcOpenRemoteDesktop.TabPages[i]);
                 }
+                lstMachines.Clear();
                 commonTaskDisconnectAll.Enabled = false;
                 disconnectAllToolStripMenuItem.Enabled = false;
                 actionDisconnect.Enabled = false;
@@ -521,15 +526,15 @@ namespace OpenRemoteDesktop
                 //
                 CRMIMODULELib.DbConfig oConfig = new CRMIMODULELib.DbConfigClass();
                 string connectionString = oConfig.GetConnectionString(GUID_KEY);
-                System.Data.OleDb.OleDbConnection m_cDb_Conn = new System.Data.OleDb.OleDbConnection(connectionString);
-                System.Data.OleDb.OleDbDataAdapter m_cDb_Command = new System.Data.OleDb.OleDbDataAdapter();
+                Mono.Data.Sqlite.SqliteConnection m_cDb_Conn = new Mono.Data.Sqlite.SqliteConnection(connectionString);
+                Mono.Data.Sqlite.SqliteDataAdapter m_cDb_Command = new Mono.Data.Sqlite.SqliteDataAdapter();
                 System.Data.DataSet dsTable = new System.Data.DataSet();
                 m_cDb_Conn.Open();
-                m_cDb_Command.SelectCommand = new System.Data.OleDb.OleDbCommand("select [s].[ip], [s].[os], [s].[hostname],[r].[regentry] " +
+                m_cDb_Command.SelectCommand = new Mono.Data.Sqlite.SqliteCommand("select [s].[ip], [s].[os], [s].[hostname],[r].[regentry] " +
                                                                                                 " from ([scans] as [ss] INNER JOIN [scan] as [s]  ON [ss].[scansid]=[s].[scansid]) " +
                                                                                                 " LEFT OUTER JOIN [registry] as [r] on ([s].[scanid]=[r].[scanid] and ([r].[regentry] like '%DenyTerminalServerConnections%')) " +
                                                                                                 " WHERE [ss].[session]=?", m_cDb_Conn);
-                // The session is bound as a positional OLE DB parameter, so the "?" in the text
+                // The session is bound as a positional parameter, so the "?" in the text
                 // and the order of AddWithValue calls must match. A null session becomes an empty
                 // string.
                 m_cDb_Command.SelectCommand.Parameters.AddWithValue("@session", strSessionID ?? "");
@@ -701,11 +706,10 @@ namespace OpenRemoteDesktop
                 oConfig2.Connect(GUID_KEY);
                 oConfig.GetFirst(out strCurProfile);
 
-                // The match compares the upper-cased profile name with strProfileName as passed
-                // in, so callers must pass the name already upper-cased. IP strings are unaffected
-                // by case.
+                // The match compares both names upper-cased, so the case of the host name does not
+                // matter.
                 if (strCurProfile != null && strCurProfile.Trim().Length>0)
-                    if ( strCurProfile.ToUpper()== strProfileName)
+                    if ( strCurProfile.ToUpper()== strProfileName.ToUpper())
                     {
                         //
                         // get remote desktop user name 
@@ -733,7 +737,7 @@ namespace OpenRemoteDesktop
                 {
                     oConfig.GetNext(out strCurProfile);
                     if (strCurProfile != null && strCurProfile.Trim().Length > 0)
-                        if (strCurProfile.ToUpper() == strProfileName)
+                        if (strCurProfile.ToUpper() == strProfileName.ToUpper())
                         {
                             //
                             // get remote desktop user name 
@@ -1246,13 +1250,13 @@ namespace OpenRemoteDesktop
                 //
                 CRMIMODULELib.DbConfig oConfig = new CRMIMODULELib.DbConfigClass();
                 string connectionString = oConfig.GetConnectionString(GUID_KEY);
-                System.Data.OleDb.OleDbConnection m_cDb_Conn = new System.Data.OleDb.OleDbConnection(connectionString);
-                System.Data.OleDb.OleDbDataAdapter m_cDb_Command = new System.Data.OleDb.OleDbDataAdapter();
+                Mono.Data.Sqlite.SqliteConnection m_cDb_Conn = new Mono.Data.Sqlite.SqliteConnection(connectionString);
+                Mono.Data.Sqlite.SqliteDataAdapter m_cDb_Command = new Mono.Data.Sqlite.SqliteDataAdapter();
                 System.Data.DataSet dsTable = new System.Data.DataSet();
                 m_cDb_Conn.Open();
                 // Inner joins return registry rows only, for the given session and IP, both bound
                 // as positional parameters in that order.
-                m_cDb_Command.SelectCommand = new System.Data.OleDb.OleDbCommand("select [r].[regentry] from [scans] as [ss], [scan] as [s], [registry] as [r] where [ss].[scansid]=[s].[scansid] and [s].[scanid]=[r].[scanid] and [ss].[session]=? and [s].[ip]=?", m_cDb_Conn);
+                m_cDb_Command.SelectCommand = new Mono.Data.Sqlite.SqliteCommand("select [r].[regentry] from [scans] as [ss], [scan] as [s], [registry] as [r] where [ss].[scansid]=[s].[scansid] and [s].[scanid]=[r].[scanid] and [ss].[session]=? and [s].[ip]=?", m_cDb_Conn);
                 m_cDb_Command.SelectCommand.Parameters.AddWithValue("@session", strSessionID ?? "");
                 m_cDb_Command.SelectCommand.Parameters.AddWithValue("@ip", strHostName ?? "");
                 m_cDb_Command.Fill(dsTable);
@@ -1493,6 +1497,7 @@ namespace OpenRemoteDesktop
             this.actionDisconnectAll.StartsGroup = false;
             this.actionDisconnectAll.TabStop = true;
             this.actionDisconnectAll.VisitedLinkColor = System.Drawing.Color.RoyalBlue;
+            this.actionDisconnectAll.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.commonTaskDisconnectAll_LinkClicked);
             // 
             // actionLinkLabelRemoteStatus
             // 

@@ -18,7 +18,7 @@ namespace OpenRemoteDesktop
         /// OK. Escape on Cancel returns DialogResult.Cancel.
         /// </summary>
         public Button btnConnect;
-        public LandetroAppFramework.UI.PageHeader pageHeaderOperations;
+        public GfiAppFramework.UI.PageHeader pageHeaderOperations;
         public ComboBox cmbColorDepth;
         public Label lblColorDepth;
         public CheckBox chkSharePrinters;
@@ -58,7 +58,7 @@ namespace OpenRemoteDesktop
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmNewConnection));
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnConnect = new System.Windows.Forms.Button();
-            this.pageHeaderOperations = new LandetroAppFramework.UI.PageHeader();
+            this.pageHeaderOperations = new GfiAppFramework.UI.PageHeader();
             this.cmbColorDepth = new System.Windows.Forms.ComboBox();
             this.lblColorDepth = new System.Windows.Forms.Label();
             this.chkSharePrinters = new System.Windows.Forms.CheckBox();

@@ -1003,13 +1003,14 @@ namespace OperationsDeploys
 
             try
             {
-                GFILog.LogInfo("Deployment task data received. ID: {0}, Patch: {1}, PcName: {2}, Type: {3}, Time: {4}, Task status: {5}, Task ss id: {0}",
+                GFILog.LogInfo("Deployment task data received. ID: {0}, Patch: {1}, PcName: {2}, Type: {3}, Time: {4}, Task status: {5}, Task ss id: {6}",
                     tdtNewTaskReport.taskId,
                     tdtNewTaskReport.patchCaption,
                     tdtNewTaskReport.compName,
                     tdtNewTaskReport.taskType,
                     tdtNewTaskReport.taskTime,
-                    tdtNewTaskReport.taskStatusDetail);
+                    tdtNewTaskReport.taskStatusDetail,
+                    tdtNewTaskReport.taskScanSessionID);
 
 
                 DeploymentTaskType crtTaskType = (DeploymentTaskType)tdtNewTaskReport.taskType;
@@ -1347,9 +1348,10 @@ namespace OperationsDeploys
                 {
                     if (((TDeployObject)crtTask.Tag).taskId == tmpDeploymentStatus.taskId)
                     {
-                        // Only Canceled, Incomplete or Running tasks accept status. Scheduled,
+                        // Only Scheduled, Canceled, Incomplete or Running tasks accept status.
                         // Canceling, Done and Failed tasks ignore it and log a warning.
-                        if (((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Canceled &&
+                        if (((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Scheduled &&
+                            ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Canceled &&
                             ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Incomplete &&
                             ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Running)
                         {
@@ -1574,10 +1576,11 @@ namespace OperationsDeploys
 
                         foreach (TreeNode crtComp in crtTask.Nodes)
                         {
-                            // Matches by name prefix only, with no space check, so every computer
-                            // whose text starts with the name is updated. For example, "PC1" also
-                            // updates "PC10 (...)".
-                            if (crtComp.Text.ToUpper().StartsWith(tmpDeployPatchStatus.compName.ToUpper()))
+                            // Matches the exact name or the name followed by a space, as StatusReport
+                            // does, so "PC1" does not update "PC10 (...)".
+                            if (crtComp.Text.ToUpper() == tmpDeployPatchStatus.compName.ToUpper() ||
+                                (crtComp.Text.ToUpper().StartsWith(tmpDeployPatchStatus.compName.ToUpper()) &&
+                                crtComp.Text.ToUpper()[tmpDeployPatchStatus.compName.Length] == ' '))
                             {
                                 // Update all the patches on this comp as successfull
                                 int totalNodes = tmpDeployPatchStatus.patchIndex;
