@@ -289,6 +289,9 @@ namespace configieui
 		{
 			backgroundWorker.CancelAsync();
 			backgroundWorkerBuildTree.CancelAsync();
+			// The unpacked configurations hold the exported credentials.
+			if (!backgroundWorker.IsBusy && Directory.Exists(ImportFolder()))
+				Directory.Delete(ImportFolder(), true);
 		}
 
 		private void headerWelcome_Paint(object sender, PaintEventArgs e)
