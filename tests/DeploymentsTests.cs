@@ -110,6 +110,7 @@ namespace Tests
             Send(Record(0));
             Pump(() => !worker.IsBusy);
             page.Dispose();
+            EngineStore.StatePath = EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);
         }
 

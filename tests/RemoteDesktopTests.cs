@@ -48,6 +48,7 @@ namespace Tests
                 Assert.Equal(strings.GetString("IDS_RemoteDisabled"), b.SubItems[3].Text);
                 Assert.Equal(strings.GetString("IDS_RemoteDisabled"), c.SubItems[3].Text);
             }
+            EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);
         }
     }
