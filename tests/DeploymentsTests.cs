@@ -69,12 +69,14 @@ namespace Tests
             return r;
         }
 
+        /// <summary>The page's pipe, named as the page names it.</summary>
+        static readonly string name = @"\\.\pipe\" + BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_PRODUCT_NAME_COMBINED_SHORT) + "_" +
+            BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_COMPANY_NAME_SHORT) + "." +
+            BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_PRODUCT_NAME_SHORT) + "_monitor_deployment";
+
         /// <summary>Writes the record to the page's pipe from another thread, pumping the page's messages until the reply.</summary>
         static TDeploymentPipeBuffer Send(TDeploymentPipeBuffer record)
         {
-            string name = @"\\.\pipe\" + BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_PRODUCT_NAME_COMBINED_SHORT) + "_" +
-                BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_COMPANY_NAME_SHORT) + "." +
-                BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_PRODUCT_NAME_SHORT) + "_monitor_deployment";
             int size = Marshal.SizeOf(typeof(TDeploymentPipeBuffer));
             byte[] request = new byte[size], reply = new byte[size];
             GCHandle h = GCHandle.Alloc(request, GCHandleType.Pinned);
@@ -108,7 +110,9 @@ namespace Tests
             BackgroundWorker worker = (BackgroundWorker)typeof(SchedDeploys).GetField("backgroundSchedDeploy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
             worker.CancelAsync();
             Send(Record(0));
-            Pump(() => !worker.IsBusy);
+            // The pipe's socket is gone once the worker has closed it.
+            string socket = Path.Combine(EngineStore.Home, "Data/pipes/" + name.Substring(name.LastIndexOf('\\') + 1));
+            Pump(() => !worker.IsBusy && !File.Exists(socket));
             page.Dispose();
             EngineStore.StatePath = EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);
