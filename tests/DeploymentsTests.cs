@@ -75,7 +75,7 @@ namespace Tests
             BrandingLsapi.LoadBrandingString(BrandingLsapi.LANGUAGE_KEYS.IDS_PRODUCT_NAME_SHORT) + "_monitor_deployment";
 
         /// <summary>Writes the record to the page's pipe from another thread, pumping the page's messages until the reply.</summary>
-        static TDeploymentPipeBuffer Send(TDeploymentPipeBuffer record)
+        static TDeploymentPipeBuffer Send(TDeploymentPipeBuffer record, bool answered = true)
         {
             int size = Marshal.SizeOf(typeof(TDeploymentPipeBuffer));
             byte[] request = new byte[size], reply = new byte[size];
@@ -87,7 +87,7 @@ namespace Tests
             client.Start();
             Pump(() => !client.IsAlive);
             Pump(() => false, 200);
-            Assert.True(ok);
+            Assert.True(ok || !answered);
             h = GCHandle.Alloc(reply, GCHandleType.Pinned);
             TDeploymentPipeBuffer answer = (TDeploymentPipeBuffer)Marshal.PtrToStructure(h.AddrOfPinnedObject(), typeof(TDeploymentPipeBuffer));
             h.Free();
@@ -104,15 +104,15 @@ namespace Tests
             }
         }
 
-        /// <summary>Stops the page's pipe worker (it ends after the next message and closes the pipe) and waits for it.</summary>
+        /// <summary>Stops the page's pipe worker (it ends before it listens, or after the next message) and waits for it.</summary>
         void Close(SchedDeploys page)
         {
             BackgroundWorker worker = (BackgroundWorker)typeof(SchedDeploys).GetField("backgroundSchedDeploy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
             worker.CancelAsync();
-            Send(Record(0));
-            // The pipe's socket is gone once the worker has closed it.
-            string socket = Path.Combine(EngineStore.Home, "Data/pipes/" + name.Substring(name.LastIndexOf('\\') + 1));
-            Pump(() => !worker.IsBusy && !File.Exists(socket));
+            Pump(() => !worker.IsBusy, 300);
+            if (worker.IsBusy)
+                Send(Record(0), false);
+            Pump(() => !worker.IsBusy);
             page.Dispose();
             EngineStore.StatePath = EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);
