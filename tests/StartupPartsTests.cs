@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using GfiAppFramework;
@@ -9,22 +10,29 @@ using YellowBarUtils;
 
 namespace Tests
 {
-    public class StartupPartsTests
+    public class StartupPartsTests : IDisposable
     {
+        readonly string state = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+
+        public StartupPartsTests()
+        {
+            CRMIMODULELib.EngineStore.StatePath = state;
+        }
+
+        public void Dispose()
+        {
+            CRMIMODULELib.EngineStore.StatePath = null;
+            File.Delete(state);
+        }
+
         static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
         }
 
-        static void FreshEngine()
-        {
-            CRMIMODULELib.EngineStore.StatePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
-        }
-
         [Fact]
         public void ScanFilterIsSavedAndReadBack()
         {
-            FreshEngine();
             var config = new CRMIMODULELib.ScheduleScanConfigClass();
             config.SetProperty("NumberOfOldScansToLoad", "-45");
             config.SaveUpdates();
@@ -48,10 +56,11 @@ namespace Tests
         [Fact]
         public void BottomBarNotesReplaceOnlyLowerOnes()
         {
-            FreshEngine();
             var strings = new ResourceManager("OperationsUpdates.Properties.Resources", typeof(ManagementConsole.Program).Assembly);
             var shell = ManagementConsole.Program.CreateShell();
             YellowBar.Initialize(shell, shell);
+            // The note timer that Initialize starts must not fire in later tests.
+            ((System.Timers.Timer)typeof(YellowBar).GetField("ringer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
             Registry.LocalMachine.CreateSubKey("Config").SetValue("Debug", 1, RegistryValueKind.DWord);
             bool active;
             string text;
@@ -73,12 +82,12 @@ namespace Tests
             // the new-build note is known, so lower notes cannot take its place
             shell.ShowBottomNoteBar(strings.GetString("IDS_Bar_NewBuild"), BottomNoteType.Information, null);
             Assert.Equal(BarPriorities.NewBuilds, YellowBar.GetCurrentBarPriority());
+            shell.Dispose();
         }
 
         [Fact]
         public void QuickStartShowAtStartupIsSavedAndReadBack()
         {
-            FreshEngine();
             new CRMIMODULELib.ScannerConfigClass().SetOption("NewScanAtStartup", "1");
             using (var dialog = new QuickStartDialog.DQuickStart())
             {
