@@ -11,8 +11,22 @@ using Xunit;
 
 namespace Tests
 {
-    public class AnalyzeTests
+    public class AnalyzeTests : IDisposable
     {
+        readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public AnalyzeTests()
+        {
+            EngineStore.StatePath = Path.Combine(dir, "engine.xml");
+        }
+
+        public void Dispose()
+        {
+            EngineStore.StatePath = null;
+            if (Directory.Exists(dir))
+                Directory.Delete(dir, true);
+        }
+
         internal static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -45,7 +59,6 @@ namespace Tests
         [Fact]
         public void FilteringTreeListsTheEngineFiltersAndFollowsChanges()
         {
-            EngineStore.StatePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "engine.xml");
             EngineStore.Main.Set("Filter|Missing patches|Category", "1");
             CompositePageControl page = AnalyzePage();
             TreeNavigationPanel tree = Field<TreeNavigationPanel>(page, "treeNavPanelReports");

@@ -65,7 +65,8 @@ namespace Tests
             Assert.Equal(2, received.Count);
             Assert.Equal(40, received[1].nProgress);
         }
-            [Fact]
+
+        [Fact]
         public void UpdatesHistoryLogRoundTripsAFile()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
@@ -79,6 +80,7 @@ namespace Tests
             Assert.Equal("MSPATCHES_EN", read.Session[0].Update[0].name);
             Assert.Equal("42", read.Session[0].Update[0].UpdateVersion);
             Assert.Contains("<Session type=\"patches\"", File.ReadAllText(file));
+            File.Delete(file);
         }
     }
 }

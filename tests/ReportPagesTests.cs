@@ -80,6 +80,7 @@ namespace Tests
             finally
             {
                 Registry.LocalMachine.DeleteSubKeyTree(ReportCenterKey, false);
+                Directory.Delete(folder, true);
             }
         }
     }

@@ -63,6 +63,7 @@ namespace Tests
             Assert.Equal(new double[] { 1, 1, 0 }, Enumerable.Range(0, 3).Select(i => chart.GraphPane.CurveList["Low"].Points[i].Y));
             overall.Dispose();
             overTime.Dispose();
+            EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);
         }
 
@@ -96,6 +97,7 @@ namespace Tests
             finally
             {
                 Environment.CurrentDirectory = cwd;
+                EngineStore.DatabasePath = null;
                 Directory.Delete(dir, true);
             }
         }
