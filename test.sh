@@ -5,11 +5,12 @@ set -u
 cd "$(dirname "$0")"
 dotnet build ManagementConsole.sln -nologo -v:q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 mkdir -p build/DebugLogs
-export MONO_REGISTRY_PATH="$(mktemp -d)/registry"
+reg=$(mktemp -d); trap 'rm -rf "$reg"' EXIT
+export MONO_REGISTRY_PATH="$reg/registry"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
-run() { mono "$runner" build/Tests.dll -noappdomain -parallel none "$@"; }
-if [ -z "${DISPLAY:-}" ]; then out=$(xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" build/Tests.dll -noappdomain -parallel none "$@" 2>&1); rc=$?
-else out=$(run "$@" 2>&1); rc=$?; fi
+run=(mono "$runner" build/Tests.dll -noappdomain -parallel none "$@")
+[ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
+out=$("${run[@]}" 2>&1); rc=$?
 echo "$out"
 line=$(echo "$out" | grep -E 'Total: [0-9]+' | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
