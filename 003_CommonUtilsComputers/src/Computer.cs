@@ -1,22 +1,7 @@
 namespace CommonUtils.Computers
 {
+	// The computers of a Domain's list. Nothing in the repo makes or reads one, so it has no members.
 	public class Computer
 	{
-		private string name;
-
-		public Computer(string name)
-		{
-			this.name = name;
-		}
-
-		public string Name {
-			get { return name; }
-			set { name = value; }
-		}
-
-		public override string ToString()
-		{
-			return Name;
-		}
 	}
 }

@@ -116,11 +116,6 @@ namespace CommonUtils.Wizard
 			set { btnBack.Enabled = value; }
 		}
 
-		public bool NextEnabled {
-			get { return btnNext.Enabled; }
-			set { btnNext.Enabled = value; }
-		}
-
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
