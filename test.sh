@@ -5,8 +5,10 @@ set -u
 cd "$(dirname "$0")"
 dotnet build ManagementConsole.sln -nologo -v:q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 mkdir -p build/DebugLogs
-reg=$(mktemp -d); trap 'rm -rf "$reg"' EXIT
-export MONO_REGISTRY_PATH="$reg/registry"
+# The registry and every temporary file of the run in one folder of its own, removed at the end: runs side by side
+# do not meet (the import wizard unpacks into a fixed folder under the temporary folder).
+tmp=$(mktemp -d); trap 'rm -rf "$tmp"' EXIT
+export TMPDIR="$tmp" MONO_REGISTRY_PATH="$tmp/registry"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 run=(mono "$runner" build/Tests.dll -noappdomain -parallel none "$@")
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
