@@ -10,6 +10,7 @@ using CommonUtils.Wizard;
 using CRMIMODULELib;
 using configieui;
 using Xunit;
+using static Tests.ShellTests;
 
 namespace Tests
 {
@@ -30,11 +31,6 @@ namespace Tests
             EngineStore.StatePath = statePath;
             SynchronizationContext.SetSynchronizationContext(context);
             Directory.Delete(dir, true);
-        }
-
-        static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
         }
 
         static void Pump(Func<bool> done)

@@ -9,6 +9,7 @@ using GfiAppFramework;
 using Mono.Data.Sqlite;
 using RemediationDeployment;
 using Xunit;
+using static Tests.AnalyzeTests;
 
 namespace Tests
 {
@@ -51,11 +52,6 @@ namespace Tests
 			public void ShowBottomNoteBar(string text, BottomNoteType type, EventHandler onClick) { }
 			public void HideBottomNoteBar() { }
 			public void GetBottomNoteBarInfo(out bool active, out string text, out BottomNoteType type) { active = false; text = ""; type = BottomNoteType.Information; }
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		// The page as the console shows it, pointed at the test's catalog and reloaded.

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CRMIMODULELib;
 using scanprofproxy;
 using Xunit;
+using static Tests.AnalyzeTests;
 
 namespace Tests
 {
@@ -23,11 +24,6 @@ namespace Tests
 		{
 			EngineStore.StatePath = null;
 			try { Directory.Delete(dir, true); } catch { }
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		// Answers the next modal dialog the page opens (the page calls ShowDialog itself) and

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GfiAppFramework;
 using Microsoft.Win32;
 using Xunit;
+using static Tests.ShellTests;
 using YellowBarUtils;
 
 namespace Tests
@@ -23,11 +24,6 @@ namespace Tests
         {
             CRMIMODULELib.EngineStore.StatePath = null;
             File.Delete(state);
-        }
-
-        static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
         }
 
         [Fact]

@@ -12,6 +12,7 @@ using StatisticsUI;
 using StatisticsUI.DashboardPanels;
 using statistics.UserControls;
 using Xunit;
+using static Tests.ShellTests;
 
 namespace Tests
 {
@@ -35,11 +36,6 @@ namespace Tests
                 cmd.ExecuteNonQuery();
             }
             return new DbUniqueComputers();
-        }
-
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
         }
 
         [Fact]
