@@ -17,5 +17,6 @@ mkdir -p "$lm/software/microsoft/net framework setup/ndp/v1.1.4322" "$lm/hklm/so
 # How many past deployments the deployment operations page loads, as the installer sets it in the engine's settings.
 eng=build/Data/engine.xml; [ -f "$eng" ] || printf '<engine />\n' > "$eng"
 grep -q NumberOfDeploymentsToLoad "$eng" || sed -i -E 's#<engine ?/>#<engine></engine>#; s#</engine>#<key name="MSPatchDeployment|NumberOfDeploymentsToLoad" value="30" /></engine>#' "$eng"
-if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a -s "-screen 0 1280x1024x24" mono build/ManagementConsole.exe "$@"
-else exec mono build/ManagementConsole.exe "$@"; fi
+run=(mono build/ManagementConsole.exe "$@")
+[ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
+exec "${run[@]}"
