@@ -92,6 +92,7 @@ namespace Tests
 		public void Dispose()
 		{
 			Directory.Delete(work, true);
+			Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\LANDETRO\ReportCenter\V3.5\ReportPacks\ReportsTests", false);
 			using (SqliteConnection connection = Database())
 			using (SqliteCommand command = connection.CreateCommand())
 			{
