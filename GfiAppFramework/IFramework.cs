@@ -34,7 +34,7 @@ namespace GfiAppFramework
 
 namespace GfiAppFramework.Utils
 {
-    /// <summary>The namespace is imported by pages; nothing in it is used yet.</summary>
+    /// <summary>Pages import this namespace (using GfiAppFramework.Utils); nothing in it is used.</summary>
     public static class NamespaceInfo
     {
     }
