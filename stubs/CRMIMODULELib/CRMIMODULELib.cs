@@ -343,14 +343,14 @@ namespace CRMIMODULELib
 	}
 	public class ComputerProfileConfigClass : ComputerProfileConfig { }
 
-	/// <summary>Database settings: the SQLite file EngineStore.DatabasePath, made from database/schema.sql when missing.</summary>
+	/// <summary>Database settings: the SQLite file EngineStore.DatabasePath, made from database/schema.sql when missing or empty.</summary>
 	public class DbConfig : EngineObject
 	{
 		public string GetConnectionString(string keyGuid)
 		{
 			string file = EngineStore.DatabasePath;
 			string connection = "Data Source=" + file + ";Version=3;";
-			if (!File.Exists(file))
+			if (!File.Exists(file) || new FileInfo(file).Length == 0)
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
 				string schema = Path.Combine(EngineStore.Home, "database/schema.sql");
