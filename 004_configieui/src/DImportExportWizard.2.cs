@@ -740,8 +740,7 @@ namespace configieui
                     {
                         if (task == 0)
                         {
-                            // GetTempPath ends with a backslash, so the name is appended directly.
-                            String strXMLPath = GetTempFolderPath() +  "Languard_Temp";
+                            String strXMLPath = ImportFolder();
                             DoImportFromFile(strXMLPath, task, false);
                         }
                     }

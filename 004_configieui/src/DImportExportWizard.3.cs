@@ -168,7 +168,8 @@ namespace configieui
 		/// <summary>The folder an exported file is unpacked to; DoImportConfigurations reads it.</summary>
 		private string ImportFolder()
 		{
-			return GetTempFolderPath() + "Languard_Temp";
+			// GetTempPath ends with a backslash, so the name is appended directly.
+			return GetTempFolderPath() +  "Languard_Temp";
 		}
 
 		/// <summary>The engine state of another installation: its file of the same name in that folder.</summary>
