@@ -65,12 +65,6 @@ namespace GfiAppFramework
             ResumeLayout(true);
         }
 
-        /// <summary>The top-level page shown now (null when none or not in the build).</summary>
-        public PageControl CurrentPage
-        {
-            get { return currentPage; }
-        }
-
         /// <summary>Selects a top-level section and shows its page.</summary>
         public void SelectSection(string id)
         {
@@ -228,12 +222,6 @@ namespace GfiAppFramework
         public void SetStatusBarEx(string text, byte flags)
         {
             statusLabel.Text = text;
-        }
-
-        /// <summary>The status bar's text.</summary>
-        public string StatusText
-        {
-            get { return statusLabel.Text; }
         }
 
         public void ShowBottomNoteBar(string text, BottomNoteType type, EventHandler onClick)

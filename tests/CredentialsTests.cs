@@ -33,7 +33,7 @@ namespace Tests
             shell.Show();
             shell.SelectSection("idRemediate");
             Application.DoEvents();
-            return shell.CurrentPage;
+            return shell.GetPagePart("idRemediate");
         }
 
         static T Get<T>(Control page, string name) where T : Control

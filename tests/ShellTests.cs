@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GfiAppFramework;
@@ -61,9 +62,9 @@ namespace Tests
             shell.SelectSection("idConfiguration");
             Application.DoEvents();
 
-            PageControl page = shell.CurrentPage;
+            PageControl page = shell.GetPagePart("idConfiguration");
             Assert.IsType<cproxy.CompositeProxy>(page);
-            Assert.Equal("idConfiguration", page.ID);
+            Assert.True(page.Visible);
             var tree = Find<bralavio.TreeNavigationPanelEx>(page, "treeNavigationPanelEx1");
             Assert.Equal("IDS_Configurations", tree.Title);
             Assert.Equal(new[] { "idScanProfiles", "ScheduleScanUI", "ComputerProfilesUI", "idAppsInventory",
@@ -99,7 +100,7 @@ namespace Tests
         {
             Recorder();
             shell.SendRequest("a", "b", "", true, null);
-            Assert.Same(shell.GetPagePart("b"), shell.CurrentPage);
+            Assert.Equal(new[] { "select", "a:" }, ((RecordingPage)shell.GetPagePart("b")).Calls.ToArray());
         }
 
         [Fact]
@@ -109,8 +110,9 @@ namespace Tests
             shell.Show();
             shell.SendRequest("idOperationsUpdates", "idRemediationDeployment", "NOT_USED", true, null);
             Application.DoEvents();
-            Assert.Equal("idConfiguration", shell.CurrentPage.ID);
-            Assert.Same(shell.GetPagePart("idRemediationDeployment"), ((CompositePageControl)shell.CurrentPage).ActivePagePart);
+            var configuration = (CompositePageControl)shell.GetPagePart("idConfiguration");
+            Assert.True(configuration.Visible);
+            Assert.Same(shell.GetPagePart("idRemediationDeployment"), configuration.ActivePagePart);
         }
 
         [Fact]
@@ -149,11 +151,12 @@ namespace Tests
         {
             shell = ManagementConsole.Program.CreateShell();
             shell.Show();
+            ToolStripItem status = shell.Controls.OfType<StatusStrip>().Single().Items[0];
             shell.SetStatusBar("Scanning", 0, true);
-            Assert.Equal("Scanning", shell.StatusText);
+            Assert.Equal("Scanning", status.Text);
             shell.SelectSection("idRemediate");
             Application.DoEvents();
-            Assert.Equal("", shell.StatusText);
+            Assert.Equal("", status.Text);
         }
     }
 }
