@@ -12,17 +12,32 @@ namespace ExecutiveReportsUI
     public class GenerateReportThread
     {
         private MainForm owner;
+        private int scanSessionID;
+        private string reportID;
+        private string dataDir;
 
         public GenerateReportThread(MainForm owner)
         {
             this.owner = owner;
         }
 
-        public int ScanSessionID { get; set; }
+        public int ScanSessionID
+        {
+            get { return scanSessionID; }
+            set { scanSessionID = value; }
+        }
 
-        public string ReportID { get; set; }
+        public string ReportID
+        {
+            get { return reportID; }
+            set { reportID = value; }
+        }
 
-        public string DataDir { get; set; }
+        public string DataDir
+        {
+            get { return dataDir; }
+            set { dataDir = value; }
+        }
 
         /// <summary>
         /// Runs the exporter and waits for it. It writes outputDir/ReportID/ReportID.htm.

@@ -41,6 +41,7 @@ namespace GfiAppFramework.UI
         protected Panel pnlClient;
         private BorderType border = BorderType.FULL_BORDER;
         private bool expanded = true;
+        private int coloumnSpan = 1;
         private Image image;
         private const int HeaderHeight = 22;
 
@@ -52,7 +53,6 @@ namespace GfiAppFramework.UI
             pnlClient.Name = "pnlClient";
             Padding = new Padding(1, HeaderHeight, 1, 1);
             Controls.Add(pnlClient);
-            ColoumnSpan = 1;
         }
 
         public BorderType Border
@@ -61,7 +61,11 @@ namespace GfiAppFramework.UI
             set { border = value; Invalidate(); }
         }
 
-        public int ColoumnSpan { get; set; }
+        public int ColoumnSpan
+        {
+            get { return coloumnSpan; }
+            set { coloumnSpan = value; }
+        }
 
         /// <summary>A collapsed tile shows only its header.</summary>
         public bool Expanded

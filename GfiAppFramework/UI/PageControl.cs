@@ -15,6 +15,10 @@ namespace GfiAppFramework.UI
         protected Splitter splitter;
         protected Panel panelPageContent;
         protected bool isActive;
+        private string id;
+        private string caption;
+        private Icon icon;
+        private IFramework framework;
 
         public PageControl()
         {
@@ -43,13 +47,29 @@ namespace GfiAppFramework.UI
             ResumeLayout(false);
         }
 
-        public string ID { get; set; }
+        public string ID
+        {
+            get { return id; }
+            set { id = value; }
+        }
 
-        public string Caption { get; set; }
+        public string Caption
+        {
+            get { return caption; }
+            set { caption = value; }
+        }
 
-        public Icon Icon { get; set; }
+        public Icon Icon
+        {
+            get { return icon; }
+            set { icon = value; }
+        }
 
-        public IFramework Framework { get; set; }
+        public IFramework Framework
+        {
+            get { return framework; }
+            set { framework = value; }
+        }
 
         /// <summary>Width of the navigation column.</summary>
         public int SplitterPosition

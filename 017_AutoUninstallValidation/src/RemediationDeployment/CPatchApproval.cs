@@ -872,7 +872,14 @@ namespace RemediationDeployment
                     this.autoRMD.RemovePatch(patch.title + "_" + patch.superSedIndex);
                 }
                 this.autoRMD.SaveConfig();
-                this.atLeastOneUnapproved = this.listPatches.Exists(p => !p.approved);
+                this.atLeastOneUnapproved = false;
+                foreach (TPatchItem item in this.listPatches)
+                {
+                    if (!item.approved)
+                    {
+                        this.atLeastOneUnapproved = true;
+                    }
+                }
             }
         }
 
