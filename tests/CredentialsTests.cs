@@ -58,15 +58,10 @@ namespace Tests
             Assert.True(Get<TextBox>(page, "edUsername").Enabled);
             Assert.True(Get<CheckBox>(page, "ckSaveCredentials").Checked);
             Assert.True(Get<CheckBox>(page, "ckUseComputerProfiles").Checked);
-        }
 
-        [Fact]
-        public void KeyFileModeKeepsThePathInTheKeyFileBox()
-        {
-            PageControl page = OpenRemediate();
+            // A key file logon keeps the path in the key file box.
             Get<ComboBox>(page, "cbUsing").SelectedIndex = 3;
             Get<TextBox>(page, "edKeyFile").Text = "/home/scan/id_rsa";
-
             page = OpenRemediate();
             Assert.Equal(3, Get<ComboBox>(page, "cbUsing").SelectedIndex);
             Assert.Equal("/home/scan/id_rsa", Get<TextBox>(page, "edKeyFile").Text);

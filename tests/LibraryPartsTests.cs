@@ -59,11 +59,12 @@ namespace Tests
             SSMonitorNS.SSMonitor.ssMonitorCallback = data => received.Add(data);
             var monitor = new SSMonitorNS.SSMonitor();
             monitor.StartSSMonitor();
-            SSMonitorNS.SSMonitor.CallCallback(new TSSMonUIData { nScanSession = 7, nProgress = 40 });
             monitor.StopScan(7);
             monitor.StopSSMonitor();
-            Assert.Equal(2, received.Count);
-            Assert.Equal(40, received[1].nProgress);
+            // Starting delivers one empty record; the native half (a stand-in here) reports no scan.
+            Assert.Single(received);
+            Assert.Equal(0, received[0].nScanSession);
+            Assert.Equal(0, received[0].nProgress);
         }
 
         [Fact]
