@@ -12,7 +12,7 @@ cfg="$MONO_REGISTRY_PATH/LocalMachine/config"
 # What the report center's installer records: .NET 1.1 and the report center with its folder, where the Analyze
 # and report pack pages look for them. The report pack itself is installed from the report pack page.
 lm="$MONO_REGISTRY_PATH/LocalMachine"; rc="$lm/software/landetro/endpointsecurity/reportcenter"
-mkdir -p "$lm/software/microsoft/net framework setup/ndp/v1.1.4322" "$lm/hklm/software/landetro/reportcenter" "$rc"
+mkdir -p "$lm/software/microsoft/net framework setup/ndp/v1.1.4322" "$rc"
 [ -f "$rc/values.xml" ] || printf '<values>\n<value name="path"\ntype="string">%s/</value>\n</values>\n' "$PWD/build" > "$rc/values.xml"
 # How many past deployments the deployment operations page loads, as the installer sets it in the engine's settings.
 eng=build/Data/engine.xml; [ -f "$eng" ] || printf '<engine />\n' > "$eng"

@@ -45,17 +45,6 @@ namespace Tests
             return page;
         }
 
-        /// <summary>The keys the Analyze page looks for: .NET 1.1, then the report center, then the report pack in it.</summary>
-        static void SetReportPackKeys(bool installed)
-        {
-            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v1.1.4322").Close();
-            Registry.LocalMachine.CreateSubKey(@"HKLM\Software\LANDETRO\ReportCenter").Close();
-            if (installed)
-                Registry.LocalMachine.CreateSubKey(@"HKLM\Software\LANDETRO\ReportCenter\LANDETRO/ReportPack/v9").Close();
-            else
-                Registry.LocalMachine.DeleteSubKeyTree(@"HKLM\Software\LANDETRO\ReportCenter\LANDETRO/ReportPack/v9", false);
-        }
-
         [Fact]
         public void FilteringTreeListsTheEngineFiltersAndFollowsChanges()
         {
@@ -94,7 +83,7 @@ namespace Tests
         {
             try
             {
-                SetReportPackKeys(false);
+                ReportPagesTests.SetKeys("", false);
                 CompositePageControl page = AnalyzePage();
                 TreeNavigationPanel reporting = Field<TreeNavigationPanel>(page, "treeNavPanelReportPack");
                 Assert.Equal(new[] { "idReportPackUI", "idReportCenterWebUI" }, reporting.Nodes.Cast<TreeNode>().Select(n => (string)n.Tag).ToArray());
@@ -102,14 +91,14 @@ namespace Tests
                 Assert.IsType<ReportPackUI.MainForm>(page.ActivePagePart);
                 Assert.Equal("idReportPackUI", page.ActivePagePart.ID);
 
-                SetReportPackKeys(true);
+                ReportPagesTests.SetKeys("", true);
                 reporting = Field<TreeNavigationPanel>(AnalyzePage(), "treeNavPanelReportPack");
                 Assert.Equal("Executive Reports", reporting.Title);
                 Assert.Equal(5, reporting.Nodes.Cast<TreeNode>().Count(n => ((string)n.Tag).StartsWith("ExecutiveReport_")));
             }
             finally
             {
-                Registry.LocalMachine.DeleteSubKeyTree("HKLM", false);
+                Registry.LocalMachine.DeleteSubKeyTree(ReportPagesTests.ReportCenterKey, false);
             }
         }
     }

@@ -10,7 +10,7 @@ namespace Tests
 {
     public class ReportPagesTests
     {
-        const string ReportCenterKey = @"Software\LANDETRO\EndpointSecurity\ReportCenter";
+        internal const string ReportCenterKey = @"Software\LANDETRO\EndpointSecurity\ReportCenter";
 
         static void Call(object page, string method, params object[] args)
         {
@@ -18,7 +18,7 @@ namespace Tests
         }
 
         /// <summary>What an installer leaves: .NET 1.1, the report center (with its folder) and, when given, the report pack.</summary>
-        static void SetKeys(string reportCenterPath, bool reportPack)
+        internal static void SetKeys(string reportCenterPath, bool reportPack)
         {
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v1.1.4322").Close();
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ReportCenterKey))

@@ -122,7 +122,7 @@ namespace AnalyzeUI.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to HKLM\Software\LANDETRO\ReportCenter.
+        ///   Looks up a localized string similar to Software\LANDETRO\EndpointSecurity\ReportCenter.
         /// </summary>
         internal static string ReportCenterRegistryKey {
             get {
@@ -167,7 +167,7 @@ namespace AnalyzeUI.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to LANDETRO/ReportPack/v9.
+        ///   Looks up a localized string similar to ReportPacks.
         /// </summary>
         internal static string ReportPackRegistryKeyRelativeToReportPack {
             get {
