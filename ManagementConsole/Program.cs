@@ -35,6 +35,7 @@ namespace ManagementConsole
             { "idScanProfiles_Vulnerability", "scanprofproxy.ScanProfilesProxy" },
             { "idScanProfiles_NSAudit", "scanprofproxy.ScanProfilesProxy" },
             { "idOperationsDeploy", "OperationsDeploys.SchedDeploys" },
+            { "idSecurityScanner", "SecurityScannerUI.ScanResultsPage" },
         };
 
         static readonly string[] Sections =
