@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -17,7 +19,7 @@ namespace Tests
 	/// </summary>
 	public class ReportsTests : IDisposable
 	{
-		const string ReportId = "repExecTest";
+		const string ReportId = "repPlugInLNSS9[E01]_NetworkVulnerability_Summary";
 		static readonly string Home = Path.GetDirectoryName(typeof(ReportsTests).Assembly.Location);
 		readonly string work = Path.Combine(Path.GetTempPath(), "reportstests" + Guid.NewGuid().ToString("N"));
 		readonly int session = new Random().Next(100000, 1000000000);
@@ -52,17 +54,17 @@ namespace Tests
 				key.Flush();
 			}
 
-			// A finished scan of two hosts in the data folder's database, and one of another session.
+			// A scan of another session in the data folder's database, then the newest: a finished scan of two hosts.
 			using (SqliteConnection connection = Database())
 			using (SqliteCommand command = connection.CreateCommand())
 			{
 				command.CommandText = File.ReadAllText(Path.Combine(Home, "database/schema.sql"));
 				if (new FileInfo(Path.Combine(Home, "Data/scans.db")).Length == 0)
 					command.ExecuteNonQuery();
-				command.CommandText = "INSERT INTO [Scans] ([Session],[CreatedOn],[ScanTarget]) VALUES (@s, '2026-03-04 05:06:07', 'net' || @s);" +
-					"INSERT INTO [Scan] ([ScansID],[Hostname],[OS]) SELECT MAX([ScansID]), 'alpha' || @s, 'Windows 7' FROM [Scans] UNION ALL SELECT MAX([ScansID]), 'beta' || @s, 'Windows 10' FROM [Scans];" +
-					"INSERT INTO [Scans] ([Session],[CreatedOn],[ScanTarget]) VALUES (@o, '2026-03-04 05:06:07', 'other');" +
-					"INSERT INTO [Scan] ([ScansID],[Hostname],[OS]) SELECT MAX([ScansID]), 'gamma' || @s, 'Windows 8' FROM [Scans];";
+				command.CommandText = "INSERT INTO [Scans] ([Session],[CreatedOn],[ScanTarget]) VALUES (@o, '2026-03-04 05:06:07', 'other');" +
+					"INSERT INTO [Scan] ([ScansID],[Hostname],[OS]) SELECT MAX([ScansID]), 'gamma' || @s, 'Windows 8' FROM [Scans];" +
+					"INSERT INTO [Scans] ([Session],[CreatedOn],[ScanTarget]) VALUES (@s, '2026-03-04 05:06:07', 'net' || @s);" +
+					"INSERT INTO [Scan] ([ScansID],[Hostname],[OS]) SELECT MAX([ScansID]), 'alpha' || @s, 'Windows 7' FROM [Scans] UNION ALL SELECT MAX([ScansID]), 'beta' || @s, 'Windows 10' FROM [Scans];";
 				command.Parameters.AddWithValue("@s", session);
 				command.Parameters.AddWithValue("@o", session + 1);
 				command.ExecuteNonQuery();
@@ -126,22 +128,33 @@ namespace Tests
 		}
 
 		[Fact]
-		public void GenerateReportThreadReturnsTheExportedReport()
+		public void ExecutiveReportPageShowsTheReportOfTheNewestScan()
 		{
-			ExecutiveReportsUI.GenerateReportThread generator = new ExecutiveReportsUI.GenerateReportThread(null);
-			generator.ScanSessionID = session;
-			generator.ReportID = ReportId;
-			generator.DataDir = Utils.GetDataDir.Get();
-
-			string report = generator.ThreadStart();
+			ReportPagesTests.SetKeys("", true);
+			GfiAppFramework.ShellForm shell = ManagementConsole.Program.CreateShell();
 			try
 			{
-				Assert.Contains("Rpexportop", report);
-				CheckReport(report, session);
+				shell.Show();
+				shell.SelectSection("idAnalyzeUI");
+				GfiAppFramework.UI.CompositePageControl analyze = (GfiAppFramework.UI.CompositePageControl)shell.GetPagePart("idAnalyzeUI");
+				analyze.SelectPagePart("AnalyzeUI_ReportPack");
+				GfiAppFramework.UI.TreeNavigationPanel reporting = AnalyzeTests.Field<GfiAppFramework.UI.TreeNavigationPanel>(analyze, "treeNavPanelReportPack");
+				reporting.SelectedNode = reporting.Nodes[0];
+
+				// The page enables Print once it shows a report of its Rpexportop folder.
+				Control print = AnalyzeTests.Field<Control>(shell.GetPagePart((string)reporting.Nodes[0].Tag), "actionLinkLabelPrintReport");
+				for (int i = 0; i < 600 && !print.Enabled; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+				string folder = Directory.GetDirectories(Path.GetTempPath(), "Rpexportop*").Single();
+				CheckReport(Path.Combine(folder, ReportId + "/" + ReportId + ".htm"), session);
 			}
 			finally
 			{
-				Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(report)), true);
+				shell.Dispose();
+				Registry.LocalMachine.DeleteSubKeyTree(ReportPagesTests.ReportCenterKey, false);
 			}
 		}
 	}
