@@ -2,6 +2,7 @@ using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using CRMIMODULELib;
+using GfiAppFramework;
 using Mono.Data.Sqlite;
 using OpenRemoteDesktop;
 using Xunit;
@@ -50,6 +51,32 @@ namespace Tests
             }
             EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void DisconnectingOneOfTwoSessionsKeepsTheOtherShownAndDisconnectable()
+        {
+            using (ShellForm shell = ManagementConsole.Program.CreateShell())
+            {
+                shell.Show();
+                foreach (string host in new string[] { "PC-B", "PC-C" })
+                    shell.SendRequest("idTest", "idRemoteDesktopConnections", "NOT_USED", true,
+                        "<module><call method=\"OpenRemoteConnection\"><params><param value=\"" + host + "\"/></params></call></module>");
+                Control page = shell.GetPagePart("idRemoteDesktopConnections");
+                TabControl tabs = ShellTests.Find<TabControl>(page, "tcOpenRemoteDesktop");
+                ToolStripItem disconnect = page.ContextMenuStrip.Items["disconnectToolStripMenuItem"];
+
+                tabs.SelectedIndex = 1;
+                disconnect.PerformClick();
+                Application.DoEvents();
+                Assert.True(tabs.Visible);
+                Assert.Equal("PC-C", tabs.TabPages[1].Text);
+
+                tabs.SelectedIndex = 1;
+                disconnect.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(1, tabs.TabCount);
+            }
         }
     }
 }

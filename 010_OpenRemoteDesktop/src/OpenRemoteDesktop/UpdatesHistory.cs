@@ -1158,6 +1158,10 @@ namespace OpenRemoteDesktop
                 // The meaning of the Disconnect result is taken from the tab page. A result of 0
                 // hides the tabs and shows the scan panel, while 1 only disables the actions.
                 int nResult = ((RemoteDesktopControllerTabPage)tcOpenRemoteDesktop.SelectedTab).Disconnect();
+                // The tab itself goes when its client reports the disconnection; while other
+                // session tabs remain, the tabs stay shown and the actions enabled.
+                if (tcOpenRemoteDesktop.TabCount > 2)
+                    return;
                 if (nResult == 0)
                 {
                     actionDisconnect.Enabled = false;
