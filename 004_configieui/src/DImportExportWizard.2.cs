@@ -561,23 +561,23 @@ namespace configieui
                     if (File.Exists(strSourceFolder + "/exported.xml"))
                     {
                         if (ImportScanningProfiles(strSourceFolder + "/exported.xml", task, bSilent))
-                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfiles);
+                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfiles);
                         else
-                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfilesFaild);
+                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfilesFaild);
                     }
                     else if (File.Exists(strSourceFolder + "/operationsprofiles.xml"))
                     {
                         if (ImportScanningProfiles(strSourceFolder + "/operationsprofiles.xml", task, bSilent))
-                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfiles);
+                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfiles);
                         else
-                            this.SetImportProgress(bSilent, 20, Properties.Resources.ImportedScanningProfilesFaild);
+                            this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportedScanningProfilesFaild);
                     }
                 }
 
                 //Import vulnerabilities
                 if (parentNodeVulnerabilitiesProfiles != null && TreeNodeChecked(parentNodeVulnerabilitiesProfiles))
                 {
-                    this.SetImportProgress(bSilent, 20, Properties.Resources.ImportingVulnerabilities);
+                    this.SetImportProgress(bSilent, c_nPortsTrojanImageIndex, Properties.Resources.ImportingVulnerabilities);
                     if (File.Exists(strSourceFolder + "/exported.xml"))
                     {
                         ImportVulnerabilities(strSourceFolder + "/exported.xml", task, bSilent);

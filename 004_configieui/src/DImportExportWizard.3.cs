@@ -87,6 +87,8 @@ namespace configieui
         private CheckTreeView treeView;
 
         private const int WM_COPYDATA = 0x004A;
+        // The import reports it as the progress after the scanning profiles (DoImportFromFile).
+        private const int c_nPortsTrojanImageIndex = 20;
 
         private string g_strBrandingLongName;
         private string strEngineServiceName;
