@@ -344,6 +344,9 @@ namespace configieui
             List<TreeNode> nodes = new List<TreeNode>();
             foreach (ConfigSet set in configSets)
             {
+                // The patch repository is imported only from another installation (DoImportFromFile).
+                if (set.Name == "PatchRepository" && task != 1)
+                    continue;
                 EngineStore store = task == 0 ? EngineStore.At(Path.Combine(ImportFolder(), set.File))
                     : EngineStore.At(task == 1 ? OtherInstanceState(location) : EngineStore.StatePath);
                 TreeNode node = new TreeNode(Properties.Resources.ResourceManager.GetString("Node" + set.Name), set.Image, set.Image);
