@@ -64,7 +64,7 @@ namespace Tests
             }
         }
 
-        /// <summary>The scheduled scans (with their credentials) and the approvals, as the engine returns them.</summary>
+        /// <summary>The scheduled scans (with their credentials), the approvals and the computer profiles' passwords, as the engine returns them.</summary>
         static List<string> Snapshot()
         {
             List<string> lines = new List<string>();
@@ -103,11 +103,18 @@ namespace Tests
                 lines.Add("patch " + value);
             approvals.GetProperty("AutoApprovePatches", out value);
             lines.Add("AutoApprovePatches=" + value);
+            ComputerProfileConfig profiles = new ComputerProfileConfigClass();
+            for (profiles.GetFirst(out target); target != null; profiles.GetNext(out target))
+            {
+                profiles.GetComputerValue(target, "Logon", "Password", out value);
+                passwords.Get(value, out password);
+                lines.Add("profile " + target + " " + password);
+            }
             return lines;
         }
 
         [Fact]
-        public void ExportThenImportIntoEmptyStateGivesSameSchedulesAndApprovals()
+        public void ExportThenImportIntoEmptyStateGivesSameSchedulesApprovalsAndProfilePasswords()
         {
             EngineStore.StatePath = Path.Combine(dir, "source.xml");
             ScheduleScanConfig schedules = new ScheduleScanConfigClass();
@@ -129,7 +136,10 @@ namespace Tests
             approvals.AddApplication("Editor_2.1", "2.1", "Publisher", 1);
             approvals.AddPatch("KB100_0");
             approvals.SetProperty("AutoApprovePatches", "1");
+            EngineStore.Main.Set(EngineStore.Key("ComputerProfile", "HOST1", "Logon", "Password"), "pw1");
+            new PasswordStorageConfigClass().Modify("pw1", "hostsecret");
             List<string> before = Snapshot();
+            Assert.Contains("profile HOST1 hostsecret", before);
 
             string file = Path.Combine(dir, "configurationsBkp.cfg");
             RunWizard("rbExport", file);

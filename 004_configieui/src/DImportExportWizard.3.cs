@@ -448,19 +448,20 @@ namespace configieui
         }
 
         /// <summary>
-        /// Copies a configuration set's checked parts from one engine store to another. An item that
-        /// the target already holds goes through the confirmation callback.
+        /// Copies a configuration set's checked parts from one engine store to another and returns the
+        /// items copied. An item that the target already holds goes through the confirmation callback.
         /// </summary>
-        private void CopySet(ConfigSet set, EngineStore from, EngineStore to)
+        private List<string> CopySet(ConfigSet set, EngineStore from, EngineStore to)
         {
+            List<string> copied = new List<string>();
             TreeNode node = SetNode(set);
             if (node == null || !TreeNodeChecked(node))
-                return;
+                return copied;
             if (!set.Items)
             {
                 foreach (string key in set.Keys)
                     from.CopyTo(to, key);
-                return;
+                return copied;
             }
             foreach (TreeNode child in node.Nodes)
             {
@@ -471,7 +472,9 @@ namespace configieui
                     continue;
                 foreach (string key in set.Keys)
                     from.CopyTo(to, EngineStore.Key(key, child.Name));
+                copied.Add(child.Name);
             }
+            return copied;
         }
 
         private bool ImportSet(int nSet, string strFile)
@@ -489,7 +492,17 @@ namespace configieui
         private bool ImportVulnerabilities(string strFile, int task, bool bSilent) { return ImportSet(1, strFile); }
         private bool ImportPorts(string strFile, int task, bool bSilent) { return ImportSet(2, strFile); }
         private bool ImportFilteringReports(string strFile, int task, bool bSilent) { return ImportSet(3, strFile); }
-        private bool ImportComputerProfiles(string strFile, string strDtaFile, int task, bool bSilent) { return ImportSet(4, strFile); }
+
+        /// <summary>The computer profiles copied take their stored passwords along from the credential file.</summary>
+        private bool ImportComputerProfiles(string strFile, string strDtaFile, int task, bool bSilent)
+        {
+            PasswordStorageConfig exported = new PasswordStorageConfigClass();
+            exported.UseAlternateStorage(strDtaFile, c_strCredentialsKey);
+            foreach (string strName in CopySet(configSets[4], EngineStore.At(strFile), EngineStore.Main))
+                CopyPassword(exported, new PasswordStorageConfigClass(), ProfilePasswordId(EngineStore.Main, strName));
+            return true;
+        }
+
         private bool ImportDBbackend(string strFile, string strDtaFile, int task, bool bSilent) { return ImportSet(8, strFile); }
         private bool ImportAlertingOptions(string strFile, string strDtaFile, int task) { return ImportSet(9, strFile); }
         private bool ImportScheduleScanOptions(string strFile) { return ImportSet(10, strFile); }
@@ -502,28 +515,30 @@ namespace configieui
         }
 
         /// <summary>
-        /// Writes each checked configuration set of a store to its file in the folder; scheduled scans
-        /// take their stored credentials along into the credential file the import reads.
+        /// Writes each checked configuration set of a store to its file in the folder; computer profiles
+        /// and scheduled scans take their stored credentials along into the credential file the import reads.
         /// </summary>
         private void WriteConfigurations(string strStateFile, string strFolder, int task)
         {
             if (Directory.Exists(strFolder))
                 Directory.Delete(strFolder, true);
             Directory.CreateDirectory(strFolder);
+            PasswordStorageConfig passwords = new PasswordStorageConfigClass();
+            passwords.UseAlternateStorage(strStateFile, c_strCredentialsKey);
+            PasswordStorageConfig exported = new PasswordStorageConfigClass();
+            exported.UseAlternateStorage(Path.Combine(strFolder, "lnss.dta"), c_strCredentialsKey);
             foreach (ConfigSet set in configSets)
             {
                 string file = set.Name == "PatchAutodownloadSettings" && task == 1 ? "toolcfg_patchautodownload.mdb" : set.File;
-                CopySet(set, EngineStore.At(strStateFile), EngineStore.At(Path.Combine(strFolder, file)));
+                foreach (string strName in CopySet(set, EngineStore.At(strStateFile), EngineStore.At(Path.Combine(strFolder, file))))
+                    if (set.Name == "ComputerProfiles")
+                        CopyPassword(passwords, exported, ProfilePasswordId(EngineStore.At(strStateFile), strName));
             }
             TreeNode schedules = SetNode(configSets[5]);
             if (schedules == null)
                 return;
             ScheduleScanConfig confDB = new ScheduleScanConfigClass();
             confDB.UseAlternateStorage(strStateFile);
-            PasswordStorageConfig passwords = new PasswordStorageConfigClass();
-            passwords.UseAlternateStorage(strStateFile, c_strCredentialsKey);
-            PasswordStorageConfig exported = new PasswordStorageConfigClass();
-            exported.UseAlternateStorage(Path.Combine(strFolder, "lnss.dta"), c_strCredentialsKey);
             foreach (TreeNode child in schedules.Nodes)
             {
                 if (!child.Checked)
@@ -535,13 +550,23 @@ namespace configieui
                 confDB.GetDeploymentOption(id, "guid3", out ids[2]);
                 confDB.GetDeploymentOption(id, "guid4", out ids[3]);
                 foreach (string strId in ids)
-                {
-                    string strSecret;
-                    passwords.Get(strId, out strSecret);
-                    if (strSecret != "")
-                        exported.Modify(strId, strSecret);
-                }
+                    CopyPassword(passwords, exported, strId);
             }
+        }
+
+        /// <summary>The id under which the password store keeps a computer profile's logon password.</summary>
+        private static string ProfilePasswordId(EngineStore store, string strProfile)
+        {
+            return store.Get(EngineStore.Key("ComputerProfile", strProfile, "Logon", "Password"));
+        }
+
+        /// <summary>Copies the secret stored under the id from one password store to another.</summary>
+        private static void CopyPassword(PasswordStorageConfig from, PasswordStorageConfig to, string strId)
+        {
+            string strSecret;
+            from.Get(strId, out strSecret);
+            if (strSecret != "")
+                to.Modify(strId, strSecret);
         }
 
         /// <summary>Export: the checked configuration sets are written to a folder that is packed into the chosen file.</summary>
