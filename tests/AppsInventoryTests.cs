@@ -92,16 +92,18 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AuthorizedListingKeepsItsMatchWhenAnotherListingIsAppliedToTheProfile()
+		public void AuthorizedListingKeepsItsMatchesAndItselfWhenAnotherListingIsAppliedToTheProfile()
 		{
 			// On a profile that lists authorized apps, every scanned app that no listing matches is unauthorized.
-			Detected("Alpha", "1.0", "", "Gamma", "2.0", "");
+			Detected("Alpha", "1.0", "", "Gamma", "2.0", "", "Delta", "3", "");
 			Profile("White", true);
 			Listed("Alpha", "", "", "White");
 			Listed("Beta", "", "", "White");
+			Listed("Delta", "3", "", "White");
 
 			using (CAppApproval page = new CAppApproval()) {
 				Assert.Empty(App(page, "Alpha", "1.0").unauthorizedList);
+				Assert.Empty(App(page, "Delta", "3").unauthorizedList);
 				Assert.Equal(new[] { "White" }, App(page, "Gamma", "2.0").unauthorizedList);
 				Assert.True(page.listProfs[0].appliedToApplications);
 			}

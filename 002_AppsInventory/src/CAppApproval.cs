@@ -948,9 +948,10 @@ namespace AppsInventory {
 
 				for (int i = 0; i < listApps.Count; i++) {
 
-					// Targets are detected apps, plus merged apps other than the matcher itself.
+					// Targets are detected apps, plus merged apps, the matcher itself included: it
+					// matches itself, so its own authorized profiles leave its unauthorized list.
 					if (		listApps[i].iind != IconsIndices.DetectedApps 
-							 && (listApps[i].merged == false || listApps[i] == app))
+							 && listApps[i].merged == false)
 						continue;
 
 
