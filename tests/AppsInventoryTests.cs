@@ -7,6 +7,8 @@ using CRMIMODULELib;
 using Mono.Data.Sqlite;
 using StatisticsUI;
 using Xunit;
+using static Tests.ScanProfilesTests;
+using static Tests.ShellTests;
 
 namespace Tests
 {
@@ -132,6 +134,28 @@ namespace Tests
 				Assert.Equal(IconsIndices.PofileApps, App(page, "Viewer", "1.0").iind);
 				Assert.Equal(new[] { "Default" }, App(page, "Viewer", "1.0").unauthorizedList);
 			}
+		}
+
+		[Fact]
+		public void ConfigureWizardKeepsAnInheritedProfileTicked()
+		{
+			Detected("Editor", "2.1", "Acme");
+			Profile("Default", false);
+			Profile("Workstations", true);
+			Listed("Editor", "2", "Acme", "Default");
+			Listed("Editor", "2.1", "Acme", "Default");
+			Listed("Editor", "2.1", "Acme", "Workstations");
+
+			using (CAppApproval page = new CAppApproval())
+				Answer(delegate(Form wiz) {
+					Find<CheckedListBox>(wiz, "ckListUnauthorized").SetItemChecked(1, true);
+					Find<CommonUtils.Wizard.Wizard>(wiz, "wizardAddApp").Next();
+					Find<CommonUtils.Wizard.Wizard>(wiz, "wizardAddApp").Next();
+				}, delegate { Handle(page, "ConfigureApp", page.listApps.IndexOf(App(page, "Editor", "2.1"))); });
+
+			ApplicationsConfig apps = new ApplicationsConfigClass();
+			Assert.Equal(1, apps.ExistsApplication("Default", "Editor", "2.1", "Acme", 1));
+			Assert.Equal(0, apps.ExistsApplication("Workstations", "Editor", "2.1", "Acme", 1));
 		}
 
 		static void Handle(CAppApproval page, string handler, params object[] args)

@@ -28,7 +28,7 @@ namespace Tests
 
 		// Answers the next modal dialog the page opens (the page calls ShowDialog itself) and
 		// closes it whatever happens, so no dialog stays open.
-		static void Answer(Action<Form> fill, Action click)
+		internal static void Answer(Action<Form> fill, Action click)
 		{
 			EventHandler idle = null;
 			idle = delegate

@@ -595,16 +595,6 @@ namespace AppsInventory
                 foreach (TDbProfile profile in this.parent.listProfs)
                 {
                     int idx = this.ckListUnauthorized.Items.Add(profile.profileName);
-                    if (this.app.unauthorizedList.Contains(profile.profileName))
-                    {
-                        // The item is checked before it may be renamed below. If the inherited
-                        // text were already present, ItemCheck would show the warning and revert
-                        // the check.
-                        this.ckListUnauthorized.SetItemChecked(idx, true);
-                        // initialListState records the checked indices at load time. ItemCheck
-                        // compares against it to decide whether anything changed.
-                        this.initialListState.Add(idx);
-                    }
 
                     // This applies when iind is zero or the application is merged. In that case, a
                     // profile with a matcher shows the matcher's name, and the inherited marker
@@ -617,6 +607,17 @@ namespace AppsInventory
                             this.ckListUnauthorized.Items[idx] = string.Format(Resources.IDS_IheritedProfile, profile.profileName,
                                                         matcher.GetApplicationString());
                         }
+                    }
+
+                    if (this.app.unauthorizedList.Contains(profile.profileName))
+                    {
+                        // The item is checked after it may have been renamed above: replacing an
+                        // item drops its check state under Mono. While loading, ItemCheck lets the
+                        // inherited row be checked.
+                        this.ckListUnauthorized.SetItemChecked(idx, true);
+                        // initialListState records the checked indices at load time. ItemCheck
+                        // compares against it to decide whether anything changed.
+                        this.initialListState.Add(idx);
                     }
                 }
 
@@ -1046,7 +1047,7 @@ namespace AppsInventory
                 // Inherited rows come from another matching application and cannot be edited here.
                 // Setting NewValue back to CurrentValue cancels the click before the state
                 // changes.
-                if (item.Contains(Resources.IDS_IheritedTextToFind))
+                if (this.loaded && item.Contains(Resources.IDS_IheritedTextToFind))
                 {
                     CommonUtils.MsgBox.Show(Resources.IDS_MessageCantModifyInherited, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     e.NewValue = e.CurrentValue;
