@@ -137,6 +137,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AddWizardLeavesAnAppUnlistedOnAProfileListingAuthorizedApps()
+		{
+			Profile("Default", false);
+			Profile("Workstations", true);
+
+			using (CAppApproval page = new CAppApproval()) {
+				// The page opens the wizard itself (ShowDialog); it is answered as a user would.
+				Answer(delegate(Form wiz) {
+					Find<TextBox>(wiz, "textBoxAppName").Text = "Chat";
+					Find<CheckedListBox>(wiz, "ckListUnauthorized").SetItemChecked(0, true);
+					Find<CheckedListBox>(wiz, "ckListUnauthorized").SetItemChecked(1, true);
+					for (int i = 0; i < 5; i++)
+						Find<CommonUtils.Wizard.Wizard>(wiz, "wizardAddApp").Next();
+				}, delegate { Handle(page, "AddNewApp"); });
+				Assert.Empty(App(page, "Chat", "").authorizedList);
+			}
+
+			ApplicationsConfig apps = new ApplicationsConfigClass();
+			Assert.Equal(1, apps.ExistsApplication("Default", "Chat", "", "", 1));
+			Assert.Equal(0, apps.ExistsApplication("Workstations", "Chat", "", "", 1));
+		}
+
+		[Fact]
 		public void ConfigureWizardKeepsAnInheritedProfileTicked()
 		{
 			Detected("Editor", "2.1", "Acme");

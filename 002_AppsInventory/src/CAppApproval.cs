@@ -1914,6 +1914,13 @@ namespace AppsInventory {
 					List<int>	affectedApps = null;
 					bool	atLeastOne = false;
 
+					// On a profile that lists authorized applications, an application is unauthorized
+					// by not being listed there: nothing is written or kept for it on such a profile.
+					for (int i = wiz.listUnauthroizedOnProfiles.Count - 1; i >= 0; i--) {
+						if (listProfs[listProfs.IndexOf(new TDbProfile(wiz.listUnauthroizedOnProfiles[i]))].appsType == ApplicationsListType.ListsAuthorized)
+							wiz.listUnauthroizedOnProfiles.RemoveAt(i);
+					}
+
 					// add it to db first
 					foreach (string pf in wiz.listUnauthroizedOnProfiles) {
 						// A non-zero result means the row already exists for that profile, so it
