@@ -35,6 +35,7 @@ namespace Tests
 
 		public void Dispose()
 		{
+			EngineStore.StatePath = EngineStore.DatabasePath = null;
 			Directory.Delete(dir, true);
 		}
 
