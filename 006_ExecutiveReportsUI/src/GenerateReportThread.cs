@@ -7,7 +7,8 @@ namespace ExecutiveReportsUI
 {
     /// <summary>
     /// Generates one executive report: runs the report exporter (HtmlExport.exe, beside the data folder)
-    /// for the scan session into a new %TEMP%\Rpexportop* folder and returns the path of the report.
+    /// for the scan session into a new %TEMP%\Rpexportop* folder and returns the path of the report;
+    /// it throws when no report was written.
     /// </summary>
     public class GenerateReportThread
     {
@@ -40,7 +41,7 @@ namespace ExecutiveReportsUI
         }
 
         /// <summary>
-        /// Runs the exporter and waits for it. It writes outputDir/ReportID/ReportID.htm.
+        /// Runs the exporter and waits for it. It writes outputDir/ReportID/ReportID.htm, or the call throws.
         /// </summary>
         public string ThreadStart()
         {
@@ -55,7 +56,12 @@ namespace ExecutiveReportsUI
             exporter.Start();
             exporter.WaitForExit();
 
-            return Path.Combine(Path.Combine(outputDir, ReportID), ReportID + ".htm");
+            string report = Path.Combine(Path.Combine(outputDir, ReportID), ReportID + ".htm");
+            if (!File.Exists(report))
+            {
+                throw new FileNotFoundException(string.Format("The exporter wrote no report {0} for session {1} (exit code {2})", ReportID, ScanSessionID, exporter.ExitCode), report);
+            }
+            return report;
         }
     }
 }
