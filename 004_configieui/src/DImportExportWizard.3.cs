@@ -498,8 +498,9 @@ namespace configieui
         {
             PasswordStorageConfig exported = new PasswordStorageConfigClass();
             exported.UseAlternateStorage(strDtaFile, c_strCredentialsKey);
+            PasswordStorageConfig passwords = new PasswordStorageConfigClass();
             foreach (string strName in CopySet(configSets[4], EngineStore.At(strFile), EngineStore.Main))
-                CopyPassword(exported, new PasswordStorageConfigClass(), ProfilePasswordId(EngineStore.Main, strName));
+                CopyPassword(exported, passwords, ProfilePasswordId(EngineStore.Main, strName));
             return true;
         }
 
@@ -564,9 +565,14 @@ namespace configieui
         private static void CopyPassword(PasswordStorageConfig from, PasswordStorageConfig to, string strId)
         {
             string strSecret;
+            from.Connect(c_strCredentialsKey);
             from.Get(strId, out strSecret);
             if (strSecret != "")
+            {
+                to.Connect(c_strCredentialsKey);
                 to.Modify(strId, strSecret);
+                to.SaveUpdates(c_strCredentialsKey);
+            }
         }
 
         /// <summary>Export: the checked configuration sets are written to a folder that is packed into the chosen file.</summary>
