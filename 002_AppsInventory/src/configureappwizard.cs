@@ -100,6 +100,8 @@ namespace AppsInventory
 			{
 				components.Dispose();
 			}
+
+			Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(this.OnUserPreferenceChanged);
 			
 			base.Dispose(disposing);
 		}
