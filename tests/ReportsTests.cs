@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -142,13 +143,27 @@ namespace Tests
 				reporting.SelectedNode = reporting.Nodes[0];
 
 				// The page enables Print once it shows a report of its Rpexportop folder.
-				Control print = AnalyzeTests.Field<Control>(shell.GetPagePart((string)reporting.Nodes[0].Tag), "actionLinkLabelPrintReport");
+				ExecutiveReportsUI.MainForm page = (ExecutiveReportsUI.MainForm)shell.GetPagePart((string)reporting.Nodes[0].Tag);
+				Control print = AnalyzeTests.Field<Control>(page, "actionLinkLabelPrintReport");
+				BackgroundWorker worker = AnalyzeTests.Field<BackgroundWorker>(page, "backgroundWorkerGenerateReport");
 				for (int i = 0; i < 600 && !print.Enabled; i++)
 				{
 					Application.DoEvents();
 					Thread.Sleep(50);
 				}
 				string folder = Directory.GetDirectories(Path.GetTempPath(), "Rpexportop*").Single();
+				CheckReport(Path.Combine(folder, ReportId + "/" + ReportId + ".htm"), session);
+
+				// A scan that finishes while another scan's report is generated gets its report next.
+				foreach (int finished in new[] { session + 1, session })
+					page.OnRequest("idSecurityScannerUI", "BroadcastFromDelphiPlugin", "<module name='SecurityScannerUI'><call method='BroadcastFromDelphiPlugin'><params>" +
+						"<param name='ScanStarted' value='0'/><param name='SessionID' value='" + finished + "'/></params></call></module>");
+				for (int i = 0; i < 600 && !(print.Enabled && !worker.IsBusy); i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+				folder = Directory.GetDirectories(Path.GetTempPath(), "Rpexportop*").OrderBy(Directory.GetCreationTimeUtc).Last();
 				CheckReport(Path.Combine(folder, ReportId + "/" + ReportId + ".htm"), session);
 			}
 			finally

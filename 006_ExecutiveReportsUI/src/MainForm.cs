@@ -348,6 +348,11 @@ namespace ExecutiveReportsUI
                 // directly.
                 NavigateToUrl(e.Result.ToString());
             }              
+
+            if (isReallyVisible && 0 != upToDateSessionID && upToDateSessionID != this.sessionIDOfTheDisplayedReport)
+            {
+                GenerateReportPackReport(upToDateSessionID);
+            }
         }
 
         #endregion private void backgroundWorkerGenerateReport_RunWorkerCompleted(object sender,RunWorkerCompletedEventArgs e)
@@ -479,6 +484,7 @@ namespace ExecutiveReportsUI
                 // same scan returns here and does not start another run.
                 if (scanSessionID != this.sessionIDOfTheDisplayedReport)
                 {
+                    int previousSessionID = sessionIDOfTheDisplayedReport;
                     sessionIDOfTheDisplayedReport = scanSessionID;
 
                     string ExecutiveReportToRegenerate = "";
@@ -490,7 +496,10 @@ namespace ExecutiveReportsUI
                     // nothing is generated for it.
                     if (ExecutiveReportToRegenerate != "")
                     {  
-                        GenerateAndLoadReportFromReportPack(scanSessionID);
+                        if (!GenerateAndLoadReportFromReportPack(scanSessionID))
+                        {
+                            sessionIDOfTheDisplayedReport = previousSessionID;
+                        }
                     }
 
                 }
