@@ -48,6 +48,9 @@ namespace Tests
                 Assert.Equal(strings.GetString("IDS_RemoteEnabled"), a.SubItems[3].Text);
                 Assert.Equal(strings.GetString("IDS_RemoteDisabled"), b.SubItems[3].Text);
                 Assert.Equal(strings.GetString("IDS_RemoteDisabled"), c.SubItems[3].Text);
+
+                // Before any computer is selected, the remote status item does nothing.
+                AnalyzeTests.Field<ToolStripMenuItem>(page, "remoteStatusToolStripMenuItem").PerformClick();
             }
             EngineStore.DatabasePath = null;
             Directory.Delete(dir, true);

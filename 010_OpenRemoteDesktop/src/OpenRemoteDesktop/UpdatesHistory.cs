@@ -42,6 +42,8 @@ namespace OpenRemoteDesktop
         private const int CONNECT_INTERACTIVE = 0x00000008;
         private const int CONNECT_PROMPT = 0x00000010;
 
+        private bool m_bRegisteringOcx = false;
+
         #region DLL Member
 
         /// <summary>
@@ -320,9 +322,10 @@ namespace OpenRemoteDesktop
                     // A "class not" message with mstscax.dll present means the ActiveX class is
                     // not registered. It is registered silently with regsvr32 and the connection
                     // is retried once the process exits.
-                    if (ex.Message.ToUpper().Contains("CLASS NOT"))
+                    if (ex.Message.ToUpper().Contains("CLASS NOT") && !m_bRegisteringOcx)
                     {
                         tcOpenRemoteDesktop.TabPages.Clear();
+                        tcOpenRemoteDesktop.TabPages.Add(tabComputerList);
                          System.Diagnostics.Process childproc = new System.Diagnostics.Process(); 
                          childproc.EnableRaisingEvents = false; 
                          childproc.StartInfo.FileName = "regsvr32";
@@ -333,7 +336,15 @@ namespace OpenRemoteDesktop
                          
                          // The retry's return value is ignored, and this path falls through to
                          // return true.
-                         CreateNewConnection(MachineName, DomainName, UserName, Password, ColorDepth, ShareDiskDrives, SharePrinters);
+                         m_bRegisteringOcx = true;
+                         try
+                         {
+                             CreateNewConnection(MachineName, DomainName, UserName, Password, ColorDepth, ShareDiskDrives, SharePrinters);
+                         }
+                         finally
+                         {
+                             m_bRegisteringOcx = false;
+                         }
                     }
 
                 }
@@ -1070,7 +1081,7 @@ namespace OpenRemoteDesktop
             //
             // enable
             //
-            if (actionLinkLabelRemoteStatus.Tag.ToString() == "0")
+            if (Convert.ToString(actionLinkLabelRemoteStatus.Tag) == "0")
             {
                 if (MessageBox.Show(string.Format(OpenRemoteDesktop.Properties.Resources.IDS_AskEnableRemoteConnection, lvComputers.FocusedItem.SubItems[1].Text),
                         "LANguard", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -1102,7 +1113,7 @@ namespace OpenRemoteDesktop
                         MessageBox.Show(strErrorMessage, "LANguard", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
             }
-            else if (actionLinkLabelRemoteStatus.Tag.ToString() == "1")
+            else if (Convert.ToString(actionLinkLabelRemoteStatus.Tag) == "1")
             {
                 if (MessageBox.Show(string.Format(OpenRemoteDesktop.Properties.Resources.IDS_AskDisableRemoteConnection, lvComputers.FocusedItem.SubItems[1].Text),
                         "LANguard", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
