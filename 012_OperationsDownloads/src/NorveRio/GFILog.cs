@@ -77,6 +77,9 @@ namespace NorveRio
         // By default, the Source is the name of the running process (assembly name without ".exe")
         static private String m_strSource = null;
 
+        // Lock object guarding the logging settings
+        static private readonly Object m_objLock = new Object();
+
         // File locking mode : process version
         static private int m_nLocking = GFILOG_LOCK_PROCESS_SAFE;
 
@@ -156,7 +159,7 @@ namespace NorveRio
         static public void InitializeLogging(String Source, String LogFile)
         {
             // Locks
-            lock (m_strSource)
+            lock (m_objLock)
             {
                 // set the Source
                 if ((null != Source) && (0 != Source.Length))
