@@ -40,9 +40,9 @@ namespace Utils
                 if( helpFileName != null)
                 {
                     helpFileName = helpFileName.Trim();
-                    if ((helpFileName != "") && (helpTopic != null))
+                    if (helpFileName != "")
                     {
-                        helpTopic= helpTopic.Trim();
+                        helpTopic= (helpTopic == null) ? "" : helpTopic.Trim();
 
                         // A blank topic opens the help file at its default page instead of a
                         // specific one.
