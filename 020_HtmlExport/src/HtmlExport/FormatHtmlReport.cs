@@ -47,6 +47,8 @@ namespace HtmlExport
         /// </summary>
         public void AddHeadItems(string reportID, string sScanDate, string sScanTarget)
 		{
+            StreamReader sreader = null;
+            StreamWriter swriter = null;
             try
             {
                 // The {0} and {1} placeholders are filled by string.Format below, so any literal
@@ -60,8 +62,8 @@ namespace HtmlExport
                     WebUtility.HtmlEncode(GetReportFriendlyUniqueName(reportID, sScanDate, sScanTarget)));
 
 
-                StreamReader sreader = new StreamReader(htmlFileName);
-                StreamWriter swriter = new StreamWriter(htmlFileName + ".tmp");
+                sreader = new StreamReader(htmlFileName);
+                swriter = new StreamWriter(htmlFileName + ".tmp");
 
                 char[] buffer = new char[1024];
                 int charsRead;
@@ -80,6 +82,9 @@ namespace HtmlExport
             catch (Exception ex)
             {
                 NorveRio.LANDETROLog.LogError("Exception occured while adding header items : {0}", ex.Message);
+                if (sreader != null) sreader.Close();
+                if (swriter != null) swriter.Close();
+                if (File.Exists(htmlFileName + ".tmp")) File.Delete(htmlFileName + ".tmp");
             }
 		}
 
