@@ -10,10 +10,13 @@ namespace ADODB
 
 	public enum LockTypeEnum { adLockReadOnly = 1 }
 
+	public enum ObjectStateEnum { adStateClosed = 0, adStateOpen = 1 }
+
 	public interface Connection
 	{
 		int ConnectionTimeout { get; set; }
 		int CommandTimeout { get; set; }
+		int State { get; }
 		void Open(string ConnectionString, string UserID, string Password, int Options);
 		void Close();
 	}
@@ -24,6 +27,11 @@ namespace ADODB
 
 		public int ConnectionTimeout { get; set; }
 		public int CommandTimeout { get; set; }
+
+		public int State
+		{
+			get { return (int)(connection != null && connection.State == System.Data.ConnectionState.Open ? ObjectStateEnum.adStateOpen : ObjectStateEnum.adStateClosed); }
+		}
 
 		public void Open(string ConnectionString, string UserID, string Password, int Options)
 		{

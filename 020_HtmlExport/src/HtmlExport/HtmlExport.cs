@@ -162,7 +162,7 @@ namespace HtmlExport
 				
 				Connection dbConn = new ConnectionClass();
 				// Holds at most 50 recordsets. Both the main query and every subreport except the
-				// cover page advance the index, so exceeding 50 throws into the outer catch.
+				// cover page advance the index, so exceeding 50 throws into the export catch.
 				ADODB.RecordsetClass [] records = new ADODB.RecordsetClass[maxRecordSetCount];
 
 				int recordCounter = 0;
@@ -170,6 +170,8 @@ namespace HtmlExport
 				string[,] paramValuesSet = reportGenarator.GetParametersValues(reportId);
 
 				dbConn.ConnectionTimeout = dbConnectionTimeout;
+				try
+				{
 				dbConn.Open(connectionString, "", "", 0);
 				dbConn.CommandTimeout = dbCommandTimeout;
 
@@ -225,8 +227,6 @@ namespace HtmlExport
 				// The main data source is bound after all the subreports.
 				crystalRptDoc.SetDataSource(records[0]);
 
-				try
-				{
 					//filling report parameters
 					FillReportParameters(ref crystalRptDoc, paramValuesSet);
 
@@ -284,7 +284,8 @@ namespace HtmlExport
 				{
 					// Runs even when the export failed. Directory.Delete is non-recursive, so it
 					// fails if other files remain in the temp folder.
-					dbConn.Close();
+					if((dbConn.State & (int)ObjectStateEnum.adStateOpen) != 0)
+						dbConn.Close();
 					File.Delete(decryptedDefinitionFileName);
 					Directory.Delete(tmpDirName, false);
 				}
