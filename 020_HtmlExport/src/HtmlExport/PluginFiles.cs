@@ -81,7 +81,7 @@ namespace HtmlExport
 
             foreach (String st in packs.GetSubKeyNames())
             {
-                if (packs.OpenSubKey(st).GetValue("PluginId").Equals("mainPluginLNSS9Id"))
+                if ("mainPluginLNSS9Id".Equals(packs.OpenSubKey(st).GetValue("PluginId")))
                 {
                     rptDir = packs.OpenSubKey(st).GetValue("Path") as string;
                     break;
