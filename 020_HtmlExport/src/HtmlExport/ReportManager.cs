@@ -174,11 +174,11 @@ namespace HtmlExport
 
             //  Top count parameter
             String topCountValue = GetTopCount(reportId);
-            // The presence of topCount only switches the parameter on; the value passed is always
-            // 20, not the stored count.
+            // The presence of topCount switches the parameter on; the value passed is the stored
+            // count.
             if (topCountValue.Trim().Length > 0)
             {
-                parameteres.Add(new String[] { "Pm-TopCount", "20" });
+                parameteres.Add(new String[] { "Pm-TopCount", topCountValue.Trim() });
             }
 
             // parameters from plugin start
