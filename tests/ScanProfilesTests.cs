@@ -96,6 +96,7 @@ namespace Tests
 			using (ScanProfilesProxy page = FreshPage())
 			{
 				Assert.Equal(new[] { "Weekly" }, Profiles(page));
+				Assert.False(Field<ToolStripMenuItem>(page, "deleteToolStripMenuItem").Enabled);
 
 				Answer(form =>
 				{
@@ -107,15 +108,19 @@ namespace Tests
 				Assert.Equal(new[] { "Nightly" }, Profiles(page));
 			}
 
+			// The only profile of a category is not deleted, so a second one is added first.
+			ProfileConfig profiles = new ProfileConfigClass();
+			profiles.Add("Daily");
+			profiles.SetProfileCategoryID(1);
 			using (ScanProfilesProxy page = FreshPage())
 			{
-				Assert.Equal(new[] { "Nightly" }, Profiles(page));
+				Assert.Equal(new[] { "Nightly", "Daily" }, Profiles(page));
 				Answer(form => PressButton(form, "Yes"), Field<ToolStripMenuItem>(page, "deleteToolStripMenuItem").PerformClick);
-				Assert.Empty(Profiles(page));
+				Assert.Equal(new[] { "Daily" }, Profiles(page));
 			}
 
 			using (ScanProfilesProxy page = FreshPage())
-				Assert.Empty(Profiles(page));
+				Assert.Equal(new[] { "Daily" }, Profiles(page));
 		}
 
 		[Fact]

@@ -111,7 +111,8 @@ namespace scanprofproxy
 				case ScanProfilesProxy.WM_ACTIVECHANGED: // active profile changed by the scanner
 					System.Threading.Thread.Sleep(2000);
 					BuildPagePartsTree();
-					SelectProfile((string)treeNavProfiles.SelectedNode.Tag);
+					if(null != treeNavProfiles.SelectedNode)
+						SelectProfile((string)treeNavProfiles.SelectedNode.Tag);
 					break;
 			}
 
@@ -692,6 +693,10 @@ namespace scanprofproxy
 
                 if (treeNavProfiles.Nodes.Count == 1)
                     actLinkDelete.Enabled = false;
+
+                setActiveToolStripMenuItem.Enabled = actLinkSetActive.Enabled;
+                renameToolStripMenuItem.Enabled = actLinkRename.Enabled;
+                deleteToolStripMenuItem.Enabled = actLinkDelete.Enabled;
             }
         }
 
