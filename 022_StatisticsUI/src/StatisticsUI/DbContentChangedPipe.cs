@@ -135,6 +135,7 @@ namespace StatisticsUI
                     {
                         GFILog.LogError("Could not Connect to monitor Pipe. Last Win32 error : " + Marshal.GetLastWin32Error());
                         DbContentChangedPipe.CloseHandle(hNamedPipe);
+                        hNamedPipe.SetHandleAsInvalid();
                         running = false;
                         continue;
                     }
@@ -185,6 +186,7 @@ namespace StatisticsUI
                     DbContentChangedPipe.DisconnectNamedPipe(hNamedPipe);
                     GFILog.LogInfo("Pipe disconnected");
                     DbContentChangedPipe.CloseHandle(hNamedPipe);
+                    hNamedPipe.SetHandleAsInvalid();
                     GFILog.LogInfo("Pipe handle closed");
 
                     running = false;
