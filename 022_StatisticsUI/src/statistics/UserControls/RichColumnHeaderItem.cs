@@ -305,7 +305,8 @@ namespace statistics.UserControls
 
 		private void descTextLink_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			SortRequested(this); 
+			if(SortRequested != null)
+				SortRequested(this); 
 		}
 
 		#region Component Designer generated code
