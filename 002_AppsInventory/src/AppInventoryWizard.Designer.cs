@@ -17,6 +17,7 @@ namespace AppsInventory
 			{
 				components.Dispose();
 			}
+			Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(OnUserPreferenceChanged);
 			base.Dispose(disposing);
 		}
 

@@ -10,6 +10,7 @@ namespace AutoUninstallValidation
             {
                 components.Dispose();
             }
+            Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(OnUserPreferenceChanged);
             base.Dispose(disposing);
         }
 
