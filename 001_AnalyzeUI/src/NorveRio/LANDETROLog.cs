@@ -58,6 +58,7 @@ namespace NorveRio
 
 		// input parameters from constructor
 		private static string	m_strSource = null;
+		private static readonly object	m_objLock = new object();
 		/// <summary>
 		/// Defaults repeat what the static constructor assigns, so both places must change
 		/// together.
@@ -157,9 +158,7 @@ namespace NorveRio
 		// (this allows log file names to change based on the HOSTNAME)
 		public static void InitializeLogging(string Source, string LogFile)  
 		{
-			// Locks on the current source string; m_strSource is replaced inside, so a later
-			// caller may lock a different object.
-			lock(m_strSource)
+			lock(m_objLock)
 			{
 				// next check for a different source from the one from the constructor, if assigned
 				if ((null != Source) && (0 != Source.Length))

@@ -54,6 +54,7 @@ namespace NorveRio
 		/// Private variables
 		/// </summary>
 		private static string m_strSource		= null;
+		private static readonly object m_objLock	= new object();
 		private static int m_nLocking			= GFILOG_LOCK_PROCESS_SAFE;
 		private static string m_strLogFile		= null;
 		private static string m_strRegistryKey	= null;
@@ -132,7 +133,7 @@ namespace NorveRio
 		public static void InitializeLogging(string Source, string LogFile)
 		{
 			// Ensure that changing members don't create havoc
-			lock(m_strSource)
+			lock(m_objLock)
 			{
 					/* if source is different to the default set then replace it with the spefied new source */
 				if ((null != Source) && (0 != Source.Length))

@@ -65,6 +65,7 @@ namespace NorveRio
         //*------------ Attributes ---------------*
         // Log entry parameters.
         private static string m_strSource = null;
+        private static readonly object m_objLock = new object();
         private static int m_nLocking = GFILOG_LOCK_PROCESS_SAFE;
         //Log file parameters.
         private static string m_strLogFile = null;
@@ -146,9 +147,7 @@ namespace NorveRio
         */
         public static void InitializeLogging(String Source, String LogFile)
         {
-            // This locks the current source string object; the block replaces m_strSource, so a
-            // later call can lock a different object than an earlier one.
-            lock(m_strSource)
+            lock(m_objLock)
             {
                 // A null or empty argument keeps the current value, so either name can be changed
                 // on its own.

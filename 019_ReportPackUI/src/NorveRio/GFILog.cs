@@ -47,6 +47,7 @@ namespace NorveRio
         private const int PRODUCT_REGISTRY_KEY = 23;
 
         private static string m_strSource = null;
+        private static readonly object m_objLock = new object();
         private static int m_nLocking = GFILOG_LOCK_PROCESS_SAFE;
         private static string m_strLogFile = null;
         private static string m_strRegistryKey = null;
@@ -109,7 +110,7 @@ namespace NorveRio
 
         public static void InitializeLogging(String Source, String LogFile)
         {
-            lock (m_strSource)
+            lock (m_objLock)
             {
                 if ( (null != Source) && (0 != Source.Length) )
                 {

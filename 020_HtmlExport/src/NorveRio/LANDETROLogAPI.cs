@@ -42,6 +42,7 @@ namespace NorveRio
 
 		#region Internal Variables
 		private static string m_strSource;
+		private static readonly object m_objLock = new object();
 		private static int m_nLocking;
 		private static string m_strLogFile;
 		private static string m_strRegistryKey;
@@ -126,12 +127,11 @@ namespace NorveRio
 		}
 
 	    /// <summary>
-	    /// Both arguments are optional: null or empty keeps the current value. The lock is taken on
-	    /// the current source string, which must be non-null.
+	    /// Both arguments are optional: null or empty keeps the current value.
 	    /// </summary>
 	    public static void InitializeLogging(string Source, string LogFile)
         {
-		    lock(m_strSource)
+		    lock(m_objLock)
 		    {
 			    // if logging has been initialized before, set it up to log 
 				// to a new location. Else, simply log to the new location

@@ -103,6 +103,7 @@ namespace NorveRio
     //-----------------------------------------------------------------
     //---variable required for logging.
     private static string    m_strSource                         = null;                     //applicaiton log source name
+    private static readonly object m_objLock                     = new object();             //guards the logging settings.
     /// <summary>
     /// These defaults are set again in the static constructor, so a change here has to be made
     /// there as well.
@@ -219,9 +220,7 @@ namespace NorveRio
     public static void InitializeLogging(string Source, string LogFile)
     {
 
-      // The lock is taken on the current source string object, and the body may replace
-      // m_strSource, so two callers can end up locking different objects.
-      lock (m_strSource)
+      lock (m_objLock)
       {
 
         // A null or empty argument keeps the current value, so either setting can be changed on
