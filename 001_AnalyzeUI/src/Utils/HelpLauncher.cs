@@ -42,6 +42,8 @@ namespace Utils
 								Help.ShowHelp(parent, helpCHMFile);
 							}
 						}
+						else
+							Help.ShowHelp(parent, helpCHMFile);
 					}
 				}
 			}

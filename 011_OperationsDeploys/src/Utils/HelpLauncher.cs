@@ -48,6 +48,8 @@ namespace Utils
 								Help.ShowHelp(parent, filePath);
 							}
 						}
+						else
+							Help.ShowHelp(parent, filePath);
 					}
 				}
 			}

@@ -21,8 +21,7 @@ namespace Utils
                 sHelpType = sTopicFile = "";
                 CRMIMODULELib.HelpTopicsClass helpTopicsClass = new CRMIMODULELib.HelpTopicsClass();
                 helpTopicsClass.GetTopicProperties(helpTopicID, out sHelpType, out sTopicFile);
-                // A null or blank help type leaves no file or URL to open, so nothing is shown; a
-                // null topic is skipped too.
+                // A null or blank help type leaves no file or URL to open, so nothing is shown.
                 if (null != sHelpType)
                 {
                     sHelpType = sHelpType.Trim();
@@ -54,6 +53,8 @@ namespace Utils
                                 System.Windows.Forms.Help.ShowHelp(parent, sHelpType);
                             }
                         }
+                        else
+                            System.Windows.Forms.Help.ShowHelp(parent, sHelpType);
                     }
                 }
             }

@@ -24,9 +24,9 @@ namespace Utils
                 if (null != filename)
                 {
                     filename = filename.Trim();
-                    if (("" != filename) && (null != keywordlist))
+                    if ("" != filename)
                     {
-                        keywordlist = keywordlist.Trim();
+                        keywordlist = (null == keywordlist) ? "" : keywordlist.Trim();
                         if ("" != keywordlist)
                         {
                             // String.Compare tests the whole file name against "http", not a

@@ -22,8 +22,7 @@ namespace Utils
                     helpFile = helpFile.Trim();
                     if (helpFile != String.Empty)
                     {
-                        // A null topic path shows nothing, while a blank one opens the help file
-                        // at its default page.
+                        // A null or blank topic path opens the help file at its default page.
                         if (topicPath != null)
                         {
                             topicPath = topicPath.Trim();
@@ -38,6 +37,8 @@ namespace Utils
                             else
                                 Help.ShowHelp( parent, helpFile );
                         }
+                        else
+                            Help.ShowHelp( parent, helpFile );
                     }
                 }
 			}
