@@ -40,7 +40,7 @@ namespace configieui
 
     /// <summary>
     /// The designer fields, the page handlers, the tree of configuration sets and the export; the
-    /// import steps are in DImportExportWizard.2.cs.
+    /// import steps are in DImportExportWizard.ScheduledScans.cs.
     /// </summary>
     public partial class DImportExportWizard
     {
