@@ -274,7 +274,7 @@ namespace ExecutiveReportsUI
 		}
 		#endregion public void ExecutiveReportFinishedGeneratingMethod(string reportLocation)
 
-        #region private string ComputeFibonacci(int scanSessionID, BackgroundWorker worker, DoWorkEventArgs e)
+        #region private string GenerateReport(int scanSessionID, BackgroundWorker worker, DoWorkEventArgs e)
 
         /// <summary>
         /// Generates the report for the given scan and returns its location
@@ -283,7 +283,7 @@ namespace ExecutiveReportsUI
         /// <param name="worker"></param>
         /// <param name="e"></param>
         /// <returns></returns>
-        private string ComputeFibonacci(int scanSessionID, BackgroundWorker worker, DoWorkEventArgs e)
+        private string GenerateReport(int scanSessionID, BackgroundWorker worker, DoWorkEventArgs e)
         {
             string destinationUrl = "";
 
@@ -309,7 +309,7 @@ namespace ExecutiveReportsUI
             return destinationUrl;
         }
 
-        #endregion private string ComputeFibonacci(int scanSessionID, BackgroundWorker worker, DoWorkEventArgs e)
+        #endregion private string GenerateReport(int scanSessionID, BackgroundWorker worker, DoWorkEventArgs e)
 
         #region private void backgroundWorkerGenerateReport_DoWork(object sender, DoWorkEventArgs e)
 
@@ -319,7 +319,7 @@ namespace ExecutiveReportsUI
             BackgroundWorker worker = sender as BackgroundWorker;
             // Assign the result of the computation to the Result property of the DoWorkEventArgs
             // object. This will be available to the RunWorkerCompleted eventhandler.
-            e.Result = ComputeFibonacci((int)e.Argument, worker, e);
+            e.Result = GenerateReport((int)e.Argument, worker, e);
         }
 
         #region private void backgroundWorkerGenerateReport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -3,12 +3,12 @@
 // runs here, so registering, stopping a scan and shutting down do nothing and no record arrives.
 internal static class Module1
 {
-	internal static unsafe void jn(ATL.NativeHandle* s, ATL.NativeHandle* t)
+	internal static unsafe void CopyHandle(ATL.NativeHandle* s, ATL.NativeHandle* t)
 	{
 		*t = *s;
 	}
 
-	internal static unsafe void jo(ATL.NativeHandle* s)
+	internal static unsafe void ReleaseHandle(ATL.NativeHandle* s)
 	{
 		*s = default(ATL.NativeHandle);
 	}

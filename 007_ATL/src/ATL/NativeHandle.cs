@@ -13,13 +13,13 @@ namespace ATL
 		[SpecialName]
 		public unsafe static void Copy(NativeHandle* s, NativeHandle* t)
 		{
-			Module1.jn(s, t);
+			Module1.CopyHandle(s, t);
 		}
 
 		[SpecialName]
 		public unsafe static void Release(NativeHandle* s)
 		{
-			Module1.jo(s);
+			Module1.ReleaseHandle(s);
 		}
 	}
 }
