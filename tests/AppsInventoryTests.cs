@@ -12,7 +12,7 @@ using static Tests.ShellTests;
 
 namespace Tests
 {
-	/// <summary>The applications inventory page (002) over a scan database and engine state made here.</summary>
+	/// <summary>The applications inventory page (AppsInventory) over a scan database and engine state made here.</summary>
 	public class AppsInventoryTests : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

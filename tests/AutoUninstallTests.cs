@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The auto-uninstall validation page (016) over a scan database and engine state made here.</summary>
+	/// <summary>The auto-uninstall validation page (RemediationApplications) over a scan database and engine state made here.</summary>
 	public class AutoUninstallTests : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

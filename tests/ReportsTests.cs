@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The report exporter (020) and the executive report page's generator (006), on a small report pack
+	/// The report exporter (HtmlExport) and the executive report page's generator (ExecutiveReportsUI), on a small report pack
 	/// and scan session that each test makes in the data folder's database.
 	/// </summary>
 	public class ReportsTests : IDisposable

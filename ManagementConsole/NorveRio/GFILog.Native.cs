@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace NorveRio
 {
-    // The rest of GFILog (018_ReportCenterWebUI/src/NorveRio/GFILog.cs): the two native calls it makes.
+    // The rest of GFILog (ReportCenterWebUI/NorveRio/GFILog.cs): the two native calls it makes.
     internal partial class GFILog
     {
         [DllImport("gfi_log.dll", EntryPoint = "gfilog_start_ex_w", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace NorveRio
 {
-  // The rest of LANDETROLog (022_StatisticsUI/src/NorveRio/LANDETROLog.cs, and 020's public one in
-  // src/NorveRio/LANDETROLogAPI.cs for HtmlExport and configieui): the two native calls it makes.
+  // The rest of LANDETROLog (StatisticsUI/NorveRio/LANDETROLog.cs, and the public one in
+  // HtmlExport/NorveRio/LANDETROLogAPI.cs for HtmlExport and configieui): the two native calls it makes.
   partial class LANDETROLog
   {
     [DllImport("landetro_log.dll", EntryPoint = "gfilog_start_ex_w", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]

@@ -1,5 +1,5 @@
-// Does the host's part for the parts whose host is not in this repo: 022's dashboard tiles, fed from the scan
-// database and refreshed by a "database changed" message on their pipe, and the dialogs of 013 and 012.
+// Does the host's part for the parts whose host is not in this repo: StatisticsUI's dashboard tiles, fed from the scan
+// database and refreshed by a "database changed" message on their pipe, and the dialogs of SchedScanOperations and OperationsDownloads.
 using System;
 using System.Threading;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Stand-in for the native half of the scan monitor (the C++/CLI module compiled beside 007_ATL): it would
+// Stand-in for the native half of the scan monitor (the C++/CLI module compiled beside ATL): it would
 // register with the scanner service and pass its progress records to SSMonitor.CallCallback. No scanner
 // runs here, so registering, stopping a scan and shutting down do nothing and no record arrives.
 internal static class Module1

@@ -1,4 +1,4 @@
-// Stand-in for Dundas.Charting.WinControl (a commercial chart control): the members that 022's chart panel
+// Stand-in for Dundas.Charting.WinControl (a commercial chart control): the members that StatisticsUI's chart panel
 // calls, kept as settings and drawn by the ZedGraph package at each paint (first chart area only).
 using System;
 using System.Collections;
