@@ -33,7 +33,7 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < end)

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Mono.Data.Sqlite;
@@ -146,11 +145,7 @@ namespace Tests
 				ExecutiveReportsUI.MainForm page = (ExecutiveReportsUI.MainForm)shell.GetPagePart((string)reporting.Nodes[0].Tag);
 				Control print = AnalyzeTests.Field<Control>(page, "actionLinkLabelPrintReport");
 				BackgroundWorker worker = AnalyzeTests.Field<BackgroundWorker>(page, "backgroundWorkerGenerateReport");
-				for (int i = 0; i < 600 && !print.Enabled; i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(50);
-				}
+				ConfigImportExportTests.Pump(() => print.Enabled);
 				string folder = Directory.GetDirectories(Path.GetTempPath(), "Rpexportop*").Single();
 				CheckReport(Path.Combine(folder, ReportId + "/" + ReportId + ".htm"), session);
 
@@ -158,11 +153,7 @@ namespace Tests
 				foreach (int finished in new[] { session + 1, session })
 					page.OnRequest("idSecurityScannerUI", "BroadcastFromDelphiPlugin", "<module name='SecurityScannerUI'><call method='BroadcastFromDelphiPlugin'><params>" +
 						"<param name='ScanStarted' value='0'/><param name='SessionID' value='" + finished + "'/></params></call></module>");
-				for (int i = 0; i < 600 && !(print.Enabled && !worker.IsBusy); i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(50);
-				}
+				ConfigImportExportTests.Pump(() => print.Enabled && !worker.IsBusy);
 				folder = Directory.GetDirectories(Path.GetTempPath(), "Rpexportop*").OrderBy(Directory.GetCreationTimeUtc).Last();
 				CheckReport(Path.Combine(folder, ReportId + "/" + ReportId + ".htm"), session);
 			}
