@@ -204,5 +204,62 @@ namespace Tests
                 Close(page);
             }
         }
+
+        static void SendTask(int id, string pc)
+        {
+            TDeploymentPipeBuffer task = Record(1);
+            task.deploymenttask_id = id;
+            task.deploymenttask_dTime = Text("20240301103000", 64);
+            task.deploymenttask_compName = Text(pc, 512);
+            Send(task);
+        }
+
+        static void SendStatus(int id, string pc, int icon)
+        {
+            TDeploymentPipeBuffer status = Record(3);
+            status.status_taskId = id;
+            status.status_iconId = icon;
+            status.status_compName = Text(pc, 512);
+            status.status_compStatus = Text("Deploying", 512);
+            Send(status);
+        }
+
+        [Fact]
+        public void LiveTasksTakeLaterComputersKeepFailuresAndEndCanceled()
+        {
+            SchedDeploys page = OpenPage("");
+            try
+            {
+                TreeView tree = Tree(page);
+                // A task scheduled with no computer yet takes the computer of its next message.
+                SendTask(7, "");
+                SendTask(7, "PC3");
+                Assert.Equal("PC3", tree.Nodes[0].Nodes[0].Text);
+
+                // One computer fails, the other completes: the task failed.
+                SendTask(8, "PC1");
+                SendTask(8, "PC2");
+                SendStatus(8, "PC1", (int)DeploymentTaskIconStatus.Failed);
+                SendStatus(8, "PC2", (int)DeploymentTaskIconStatus.Completed);
+                Assert.EndsWith(strings.GetString("IDS_DStatusFailed"), tree.Nodes[0].Text);
+
+                // A task being canceled still shows its computers' status, but does not turn Running;
+                // once the service has canceled it, later status leaves it Canceled.
+                TDeployObject info = (TDeployObject)tree.Nodes[1].Tag;
+                info.deploymentStatus = DeploymentTaskStatus.Canceling;
+                tree.Nodes[1].Tag = info;
+                SendStatus(7, "PC3", -1);
+                Assert.Equal("PC3 (Deploying)", tree.Nodes[1].Nodes[0].Text);
+                TDeploymentPipeBuffer cancel = Record(4);
+                cancel.cancellation_taskid = 7;
+                Assert.Equal(-1, Send(cancel).result_dwValue);
+                SendStatus(7, "PC3", -1);
+                Assert.EndsWith(strings.GetString("IDS_DStatusCanceled"), tree.Nodes[1].Text);
+            }
+            finally
+            {
+                Close(page);
+            }
+        }
     }
 }

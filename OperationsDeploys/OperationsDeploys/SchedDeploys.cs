@@ -1169,7 +1169,7 @@ namespace OperationsDeploys
                     {
                         // FirstNode is used to find an existing status detail node, so that node
                         // must stay the first child.
-                        if (tndTaskNode.FirstNode.ImageIndex == (int)IconIndices.StatusDetailText)
+                        if (tndTaskNode.FirstNode != null && tndTaskNode.FirstNode.ImageIndex == (int)IconIndices.StatusDetailText)
                         {
                             if (tndTaskNode.FirstNode.Text != string.Format(OperationsDeploys.Properties.Resources.IDS_TaskDetailStatus, tdtNewTaskReport.taskStatusDetail))
                             {
@@ -1206,7 +1206,7 @@ namespace OperationsDeploys
                     else
                     {
                         // Remove status node if exists
-                        if (tndTaskNode.FirstNode.ImageIndex == (int)IconIndices.StatusDetailText)
+                        if (tndTaskNode.FirstNode != null && tndTaskNode.FirstNode.ImageIndex == (int)IconIndices.StatusDetailText)
                         {
                             tndTaskNode.FirstNode.Remove();
                         }
@@ -1348,10 +1348,10 @@ namespace OperationsDeploys
                 {
                     if (((TDeployObject)crtTask.Tag).taskId == tmpDeploymentStatus.taskId)
                     {
-                        // Only Scheduled, Canceled, Incomplete or Running tasks accept status.
-                        // Canceling, Done and Failed tasks ignore it and log a warning.
+                        // Only Scheduled, Canceling, Incomplete or Running tasks accept status.
+                        // Canceled, Done and Failed tasks ignore it and log a warning.
                         if (((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Scheduled &&
-                            ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Canceled &&
+                            ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Canceling &&
                             ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Incomplete &&
                             ((TDeployObject)crtTask.Tag).deploymentStatus != DeploymentTaskStatus.Running)
                         {
@@ -1390,8 +1390,9 @@ namespace OperationsDeploys
                             tmpCrtTask.activeComputersCount = tmpCrtTask.activeComputersCount - 1;
                             DeploymentTaskStatus tmpTaskStatus = tmpCrtTask.deploymentStatusToBeSet;
 
-                            // Folds this result into the pending outcome. Completed sets Done,
-                            // CompletedWithErrors lowers Done to DoneWithErrors, and TimedOut or
+                            // Folds this result into the pending outcome. Completed sets Done unless
+                            // an earlier computer had errors or failed, CompletedWithErrors lowers
+                            // Done to DoneWithErrors, and TimedOut or
                             // Failed set Failed. Other values leave it unchanged.
                             tmpCrtTask.deploymentStatusToBeSet = GetDtStatusToBeSet((DeploymentTaskIconStatus)tmpDeploymentStatus.iconId, tmpTaskStatus); ;
 
@@ -2138,7 +2139,10 @@ namespace OperationsDeploys
             switch (dtIconStatus)
             {
                 case DeploymentTaskIconStatus.Completed:
-                    dTaskStatusToBeSet = DeploymentTaskStatus.Done;
+                    if (dTaskStatusToBeSet != DeploymentTaskStatus.DoneWithErrors && dTaskStatusToBeSet != DeploymentTaskStatus.Failed)
+                    {
+                        dTaskStatusToBeSet = DeploymentTaskStatus.Done;
+                    }
                     break;
                 case DeploymentTaskIconStatus.CompletedWithErrors:
                     if (dTaskStatusToBeSet == DeploymentTaskStatus.Done)
