@@ -94,6 +94,28 @@ namespace Tests
             return answer;
         }
 
+        /// <summary>A new task message (a patch deployment at a fixed time) for the computer and patch.</summary>
+        static void SendTask(int id, string pc, string patch = "")
+        {
+            TDeploymentPipeBuffer task = Record(1);
+            task.deploymenttask_id = id;
+            task.deploymenttask_dTime = Text("20240301103000", 64);
+            task.deploymenttask_patchName = Text(patch, 1024);
+            task.deploymenttask_compName = Text(pc, 512);
+            Send(task);
+        }
+
+        /// <summary>A computer's status message: a negative icon when it starts, else its final result.</summary>
+        static void SendStatus(int id, string pc, int icon)
+        {
+            TDeploymentPipeBuffer status = Record(3);
+            status.status_taskId = id;
+            status.status_iconId = icon;
+            status.status_compName = Text(pc, 512);
+            status.status_compStatus = Text("Deploying", 512);
+            Send(status);
+        }
+
         static void Pump(Func<bool> done, int ms = 5000)
         {
             Stopwatch w = Stopwatch.StartNew();
@@ -162,26 +184,13 @@ namespace Tests
                 TreeView tree = Tree(page);
                 string patch = strings.GetString("IDS_PatchT_PatchIns") + "KB300";
                 foreach (string pc in new[] { "PC1", "PC10" })
-                {
-                    TDeploymentPipeBuffer task = Record(1);
-                    task.deploymenttask_id = 9;
-                    task.deploymenttask_dtype = (int)DeploymentTaskType.PatchesInstall;
-                    task.deploymenttask_dTime = Text("20240301103000", 64);
-                    task.deploymenttask_patchName = Text(patch, 1024);
-                    task.deploymenttask_compName = Text(pc, 512);
-                    Send(task);
-            }
+                    SendTask(9, pc, patch);
             Assert.Equal(1, tree.Nodes.Count);
             Assert.Contains(strings.GetString("IDS_DStatusScheduled"), tree.Nodes[0].Text);
             Assert.Equal(2, tree.Nodes[0].Nodes.Count);
 
             // The first status of a scheduled task: it is deploying on PC1.
-            TDeploymentPipeBuffer status = Record(3);
-            status.status_taskId = 9;
-            status.status_iconId = -1;
-            status.status_compName = Text("PC1", 512);
-            status.status_compStatus = Text("Deploying", 512);
-            Send(status);
+            SendStatus(9, "PC1", -1);
             Assert.Contains(strings.GetString("IDS_DStatusRunning"), tree.Nodes[0].Text);
             Assert.Equal("PC1 (Deploying)", tree.Nodes[0].Nodes[0].Text);
             Assert.Equal("PC10", tree.Nodes[0].Nodes[1].Text);
@@ -203,25 +212,6 @@ namespace Tests
             {
                 Close(page);
             }
-        }
-
-        static void SendTask(int id, string pc)
-        {
-            TDeploymentPipeBuffer task = Record(1);
-            task.deploymenttask_id = id;
-            task.deploymenttask_dTime = Text("20240301103000", 64);
-            task.deploymenttask_compName = Text(pc, 512);
-            Send(task);
-        }
-
-        static void SendStatus(int id, string pc, int icon)
-        {
-            TDeploymentPipeBuffer status = Record(3);
-            status.status_taskId = id;
-            status.status_iconId = icon;
-            status.status_compName = Text(pc, 512);
-            status.status_compStatus = Text("Deploying", 512);
-            Send(status);
         }
 
         [Fact]
